@@ -1112,6 +1112,10 @@ public class Popuptext
         {
             mysprite.mytext.alpha = 0f;
         }
+        else
+        {
+            tp = 1f;
+        }
         if (slowentry_)
         {
             mysprite.mytext.text = string.Empty;
@@ -1170,9 +1174,7 @@ public class Popuptext
             {
                 return false;
             }
-            // tp starts at 0 and only reaches 1 through the fade-in above; without startinvis, tp
-            // is already 0 here, so the first fade step ends the popup at once instead of fading
-            // from full alpha.
+            // tp is 1 here: reached through the fade-in above, or set so from the start without one.
             tp -= 0.05f;
             mysprite.mytext.alpha = tp;
             if (tp <= 0f)
@@ -1309,6 +1311,10 @@ public class Popupimg
         {
             mysprite.mysprite.alpha = 0f;
         }
+        else
+        {
+            tp = 1f;
+        }
     }
 
     public bool update()
@@ -1333,8 +1339,7 @@ public class Popupimg
         }
         if (fadeout)
         {
-            // After dur updates at full alpha, alpha falls 0.05 per update; if startinvis was not
-            // set, tp is 0 here and the popup ends on the first fade step.
+            // After dur updates at full alpha, alpha falls 0.05 per update.
             timer++;
             if (timer < maxtimer)
             {

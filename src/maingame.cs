@@ -1460,7 +1460,8 @@ public class maingame : MonoBehaviour
 				}
 				// A provider becomes visible once it is owned or once the resource named in
 				// recneededtoshow is above zero. After that it stays shown and is saved that way.
-				if (!this.S.gameres[k].isshown && this.S.gameres[k].myrestype == restype.provider && (this.S.gameres[k].amount > 0.0 || this.S.gameres.Find((res hh) => hh.mytype == this.S.gameres[k].recneededtoshow).amount > 0.0))
+				// The rows on screen are left to UpdateBuyMenu, which shows a row as it marks it.
+				if (!this.S.gameres[k].isshown && !this.resthisarea.Contains(this.S.gameres[k]) && this.S.gameres[k].myrestype == restype.provider && (this.S.gameres[k].amount > 0.0 || this.S.gameres.Find((res hh) => hh.mytype == this.S.gameres[k].recneededtoshow).amount > 0.0))
 				{
 					this.S.gameres[k].isshown = true;
 				}
@@ -2161,13 +2162,13 @@ public class maingame : MonoBehaviour
 			this.systemcon.ShowAll();
 			this.systemcon.SetMoveText("res", "Resources collected: " + values.pn(this.S.allresowned), false);
 			this.systemcon.SetMoveText("reso", "Resources collected: " + values.pn(this.S.allresowned), false);
-			// datestarted must parse with DateTime.Parse. Days are rounded rather than truncated,
-			// so 1.6 days shows as 2.
+			// datestarted must parse with DateTime.Parse. Only whole days are shown, so 1 day and
+			// 14 hours reads 1 days 14 hours.
 			TimeSpan timeSpan = DateTime.UtcNow.Subtract(DateTime.Parse(this.S.datestarted));
 			this.systemcon.SetMoveText("date", string.Concat(new string[]
 			{
 				"Time since first play: ",
-				Math.Round(timeSpan.TotalDays, 0).ToString(),
+				timeSpan.Days.ToString(),
 				" days ",
 				timeSpan.Hours.ToString(),
 				" hours ",
@@ -2177,7 +2178,7 @@ public class maingame : MonoBehaviour
 			this.systemcon.SetMoveText("dateo", string.Concat(new string[]
 			{
 				"Time since first play: ",
-				Math.Round(timeSpan.TotalDays, 0).ToString(),
+				timeSpan.Days.ToString(),
 				" days ",
 				timeSpan.Hours.ToString(),
 				" hours ",
@@ -3018,20 +3019,19 @@ public class maingame : MonoBehaviour
 			total += list[i].totalearned;
 		}
 		List<reward> list2 = this.S.allreward.FindAll((reward x) => x.rewardtype_ == rewardtype.soldoffbonus && x.isearned);
-		// Each earned sell-off bonus reward multiplies the total once more, so the bonuses
-		// compound rather than add. With two such rewards and a selloffbonus of 0.1, the total is
-		// scaled by 1.1 × 1.1 = 1.21. The scaling happens before the square root, so the credit
-		// payout rises by only √1.21 = 1.1.
-		for (int j = 0; j < list2.Count; j++)
-		{
-			total *= 1.0 + values.selloffbonus;
-		}
 		// The payout grows with the square root of everything the area earned. Worked example:
 		// 1,500,000 earned gives 200 × √1 = 200 credits, and 375,000 earned gives 200 × √0.25 =
-		// 100. Results under 5 are forced to 0, which happens whenever total is below 937.5.
-		// Callers disable the sell button when this returns under 1, so any area in that range
-		// cannot be sold.
+		// 100.
 		double payout = 200.0 * Math.Sqrt(total / 1500000.0);
+		// Each earned sell-off bonus reward multiplies the payout once more, so the bonuses
+		// compound rather than add. With two such rewards and a selloffbonus of 0.1, the payout
+		// is scaled by 1.1 × 1.1 = 1.21.
+		for (int j = 0; j < list2.Count; j++)
+		{
+			payout *= 1.0 + values.selloffbonus;
+		}
+		// Results under 5 are forced to 0. Callers disable the sell button when this returns
+		// under 1, so any area in that range cannot be sold.
 		if (payout < 5.0)
 		{
 			payout = 0.0;
@@ -3161,8 +3161,9 @@ public class maingame : MonoBehaviour
 		this.acreditcon.ShowAll();
 	}
 	/// <summary>
-	/// Spends the cost, clamping to 0, and advances every provider by advskip[id] hours in one
-	/// step. The button is enabled only when the balance covers the cost.
+	/// Spends the cost, clamping to 0, and advances every resource by advskip[id] hours of its
+	/// last per-second gain in one step. The button is enabled only when the balance covers the
+	/// cost.
 	/// </summary>
 	private void useadv(int id)
 	{
@@ -3178,7 +3179,7 @@ public class maingame : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				res current = enumerator.Current;
-				if (current.myrestype == restype.provider)
+				if (current.myrestype == restype.resource)
 				{
 					current.LongTick(totalSeconds);
 				}
@@ -3430,10 +3431,10 @@ public class maingame : MonoBehaviour
 		}
 		foreach (res current in this.S.gameres)
 		{
-			if (current.myrestype == restype.provider)
+			if (current.myrestype == restype.resource)
 			{
-				// Providers advance by the full time away in one step. Tick(lasttickadded) then
-				// pushes the per-step amount through the normal output path.
+				// Resources advance by their last per-second gain for the full time away in one
+				// step. Tick(lasttickadded) then pushes one more second through the normal path.
 				current.LongTick(timeSpan.TotalSeconds);
 				current.Tick(current.lasttickadded);
 			}
@@ -3733,7 +3734,7 @@ public class maingame : MonoBehaviour
 			TimeSpan timeSpan = DateTime.UtcNow.Subtract(DateTime.Parse(this.S.lastsavedate));
 			foreach (res current in this.S.gameres)
 			{
-				if (current.myrestype == restype.provider)
+				if (current.myrestype == restype.resource)
 				{
 					current.LongTick(timeSpan.TotalSeconds);
 					current.Tick(current.lasttickadded);

@@ -350,7 +350,8 @@ public class uibutton {
 
     /// <summary> Test if this button has been clicked. </summary>
     /// <param name="ignoreselect">Ignore current selection state (if true would normally return false if already selected).</param>
-    public bool check(bool ignoreselect = false) {
+    /// <param name="trackmo">Refresh the mouse-over state (false while the button slides).</param>
+    public bool check(bool ignoreselect = false, bool trackmo = true) {
 
         // A moving button advances one step per check and cannot be clicked until it arrives.
         if (ismoving) {
@@ -368,7 +369,7 @@ public class uibutton {
 
         //fall-through cases...
         mtest = Input.GetMouseButton(0);
-        if (!textonly) {
+        if (trackmo && !textonly) {
             // bitchvec holds the mouse position from the last GodDamnClick, touch check or
             // creation, not from this frame.
             if (mysprite.textureRect.Contains(bitchvec)) {
@@ -421,11 +422,12 @@ public class uibutton {
     /// <summary> Test if this button is being touched with the specified Ftouches. </summary>
     /// <param name="touch">Specified touch.</param>
     /// <param name="ignoreselect">Ignore current selection state (if true would normally return false if already selected).</param>
-    public bool check(FTouch[] touch, bool ignoreselect = false) {
+    /// <param name="trackmo">Handed on to the mouse check when there are no touches.</param>
+    public bool check(FTouch[] touch, bool ignoreselect = false, bool trackmo = true) {
 
         // A null touch array falls back to mouse handling.
         if (touch == null) {
-            return check(ignoreselect);
+            return check(ignoreselect, trackmo);
         }
 
         if (ismoving) {
