@@ -16,7 +16,18 @@ public class Play : IDisposable
 
 	public Player player;
 
+	private RuntimePlatform platform;
+
 	public Play(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+	{
+		this.platform = platform;
+		player = new Player(platform, prefs);
+	}
+
+	/// <summary>
+	/// Starts the game again on the same file.
+	/// </summary>
+	public void Restart()
 	{
 		player = new Player(platform, prefs);
 	}
@@ -52,6 +63,22 @@ public class Play : IDisposable
 	public bool ShowsPart(string part) => player.ShowScreen().Any(line => line.Contains(part));
 
 	/// <summary>
+	/// The label shows within that many seconds, looked for every tenth of a second.
+	/// </summary>
+	public bool ShowsWithin(double seconds, string text)
+	{
+		for (double waited = 0; waited < seconds; waited += 0.1)
+		{
+			if (Shows(text))
+			{
+				return true;
+			}
+			Do("wait 0.1");
+		}
+		return false;
+	}
+
+	/// <summary>
 	/// Closes help messages, each once it can be closed, until none is open.
 	/// </summary>
 	public void Dismiss()
@@ -69,6 +96,7 @@ public class Play : IDisposable
 	{
 		this[allres.rivet].amount += 1000;
 		Do("wait 1");
+		Dismiss();
 		Click(game.workshopcon, "buy0");
 	}
 
