@@ -48,6 +48,7 @@ public class ToolkitTests
 		layer.SetTargetTwo(50, 0, 1f);
 		Mouse(-100f, 0f, true);
 		Assert.False(layer.GetButton("slider"));
+		Mouse(-100f, 0f, false);
 		layer.Update();
 		// A button of a sliding layer does not take the pointer's mouse-over.
 		Assert.False(layer.GetButtonMO("still", null));
