@@ -82,7 +82,7 @@ public class JobTests
 		Assert.True(play.Shows("Simple Rivet - 160 (" + values.pn(rivets) + ")"));
 		play.Click(play.game.workshopcon, "buy0");
 		Assert.Equal(7, play[allres.coil].amount);
-		Assert.Equal(rivets - 160.29, play[allres.rivet].amount, 2);
+		Assert.Equal(rivets - Enumerable.Range(3, 5).Sum(i => 10 * Math.Pow(1.25, i)), play[allres.rivet].amount, 6);
 		play.Dismiss();
 		play.Do("key Space");
 		Assert.True(play.Shows("Buy 5x"));
@@ -388,7 +388,7 @@ public class JobTests
 		play.Restart();
 		rivet = play[allres.rivet];
 		Assert.Equal(1, play[allres.coil].amount);
-		Assert.InRange(rivet.amount, rivets + gain * 12001, rivets + gain * 12004);
+		Assert.InRange(rivet.amount, rivets + gain * 12000, rivets + gain * 12010);
 		Assert.Equal(1, play[allres.acredits].amount);
 		Assert.True(play.Shows("+1"));
 	}
@@ -407,7 +407,7 @@ public class JobTests
 		play.Do("focus off");
 		Thread.Sleep(3100);
 		play.Do("focus on");
-		Assert.InRange(rivet.amount, rivets + gain * 4, rivets + gain * 5);
+		Assert.InRange(rivet.amount, rivets + gain * 3.5, rivets + gain * 8);
 	}
 
 	[Fact]

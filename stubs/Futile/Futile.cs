@@ -93,7 +93,7 @@ public class FAtlasManager
 	/// <summary>
 	/// The size of every placeholder element.
 	/// </summary>
-	public static readonly Vector2 placeholderSize = new Vector2(100f, 100f);
+	private static readonly Vector2 placeholderSize = new Vector2(100f, 100f);
 
 	public void LoadAtlas(string atlasPath)
 	{
