@@ -207,6 +207,11 @@ public class JobTests
 		play.Click(play.game.scrollcon, "scrollup");
 		play.Do("wait 0.2");
 		Assert.Equal(top.y, play.game.workshopcon.GetBPos("buy0").y);
+		play.Do("key Space", "wheel -1", "wait 0.2");
+		Assert.Equal(140 + 95, play.game.upgradecon.GetBPos("buy0").y);
+		play.Click(play.game.scrollcon, "rewards");
+		play.Do("wheel -1", "wait 0.2");
+		Assert.Equal(new Vector2(0, 160 + 195), play.game.rewardcon.GetMPos("count"));
 	}
 
 	[Fact]
