@@ -193,25 +193,26 @@ public class save
 	{
 		foreach (reward entry in allreward)
 		{
-			double have = Find(entry.requiresres)?.amount ?? 0.0;
-			if (entry.rewardreqtype == rewardreq.allresource)
-			{
-				have = allresowned;
-			}
-			if (entry.rewardreqtype == rewardreq.building)
-			{
-				have = allbuildingsown;
-			}
-			if (entry.rewardreqtype == rewardreq.soldoff)
-			{
-				have = areassold;
-			}
-			if (!entry.isearned && have >= Math.Abs(entry.reqcount))
+			if (!entry.isearned && Progress(entry) >= Math.Abs(entry.reqcount))
 			{
 				entry.isearned = true;
 				values.mm.Addreward(entry);
 			}
 		}
+	}
+
+	private double Progress(reward entry)
+	{
+		switch (entry.rewardreqtype)
+		{
+		case rewardreq.allresource:
+			return allresowned;
+		case rewardreq.building:
+			return allbuildingsown;
+		case rewardreq.soldoff:
+			return areassold;
+		}
+		return Find(entry.requiresres).amount;
 	}
 
 	private reward AddReward(string name, rewardreq requirement, allres resource, double count)
