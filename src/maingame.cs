@@ -2280,13 +2280,14 @@ public class maingame : MonoBehaviour
 			}
 			if (this.menulayer == 2)
 			{
-				// The reward list allows up to 14 steps whatever the number of rewards.
-				if (this.scrolllevel < 14)
+				// Steps of 195 over rows of 75, 5 of them visible: the list stops once its last row is
+				// on screen.
+				if (this.scrolllevel * 195 < (this.S.allreward.Count - 5) * 75)
 				{
 					this.rewardcon.SetTarget(0, 195, 0.25f, false, 0);
 					this.scrolllevel++;
 				}
-				if (this.scrolllevel < 14)
+				if (this.scrolllevel * 195 < (this.S.allreward.Count - 5) * 75)
 				{
 					this.scrollcon.TurnOnB("scrolldown");
 				}
@@ -2591,7 +2592,7 @@ public class maingame : MonoBehaviour
 			res res4 = this.S.gameres.Find((res x) => x.mytype == allres.light);
 			// Credits open when either a toaster or a light is owned. A. Credits need both, and
 			// they come with a free grant equal to the cheapest time skip, advcosts[0] = 7.
-			if (res3.amount > 0.5 || res4.amount > 0.5)
+			if ((res3.amount > 0.5 || res4.amount > 0.5) && !this.tutorialcon.isvisible)
 			{
 				this.S.creditsunlocked = true;
 				this.uppercon.TurnOnB("areac");
@@ -2610,7 +2611,7 @@ public class maingame : MonoBehaviour
 		{
 			res res5 = this.S.gameres.Find((res x) => x.mytype == allres.toaster);
 			res res6 = this.S.gameres.Find((res x) => x.mytype == allres.light);
-			if (res5.amount > 0.5 && res6.amount > 0.5)
+			if (res5.amount > 0.5 && res6.amount > 0.5 && !this.tutorialcon.isvisible)
 			{
 				this.S.acreditsunlocked = true;
 				this.uppercon.TurnOnB("areaac");
@@ -2630,7 +2631,7 @@ public class maingame : MonoBehaviour
 		// Areas unlock strictly in sequence: a bigmama opens the launchpad (1), an mplant and a
 		// probe open the moon base (2), an advstation opens both labs (3), and owning all four of
 		// the negotiator, borad, basa and deeplens opens the empire (4).
-		if (this.S.areaunlocked == 0)
+		if (this.S.areaunlocked == 0 && !this.tutorialcon.isvisible)
 		{
 			res res8 = this.S.gameres.Find((res x) => x.mytype == allres.bigmama);
 			if (res8.amount > 0.0)
@@ -2647,7 +2648,7 @@ public class maingame : MonoBehaviour
 		{
 			this.uppercon.TurnOffB("arealp");
 		}
-		if (this.S.areaunlocked == 1)
+		if (this.S.areaunlocked == 1 && !this.tutorialcon.isvisible)
 		{
 			res res9 = this.S.gameres.Find((res x) => x.mytype == allres.mplant);
 			res res10 = this.S.gameres.Find((res x) => x.mytype == allres.probe);
@@ -2676,7 +2677,7 @@ public class maingame : MonoBehaviour
 				this.uppercon.ShowB("areamb");
 			}
 		}
-		if (this.S.areaunlocked == 2)
+		if (this.S.areaunlocked == 2 && !this.tutorialcon.isvisible)
 		{
 			res res11 = this.S.gameres.Find((res x) => x.mytype == allres.advstation);
 			if (res11.amount > 0.0)
@@ -2707,7 +2708,7 @@ public class maingame : MonoBehaviour
 				this.uppercon.ShowB("areasl");
 			}
 		}
-		if (this.S.areaunlocked == 3)
+		if (this.S.areaunlocked == 3 && !this.tutorialcon.isvisible)
 		{
 			res res12 = this.S.gameres.Find((res x) => x.mytype == allres.negotiator);
 			res res13 = this.S.gameres.Find((res x) => x.mytype == allres.borad);

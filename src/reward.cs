@@ -45,10 +45,11 @@ public class reward
 	{
 		get
 		{
-			// A required resource gives resource-specific text whatever the requirement type.
+			// A required resource gives resource-specific text whatever the requirement type. The
+			// final reward's count is negative only to mark it: the count to reach is its size.
 			if (requiresres != 0)
 			{
-				return "Earn " + values.pn(reqcount) + " " + values.resrealname(requiresres);
+				return "Earn " + values.pn(System.Math.Abs(reqcount)) + " " + values.resrealname(requiresres);
 			}
 			if (rewardreqtype == rewardreq.allresource)
 			{

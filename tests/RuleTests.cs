@@ -3,7 +3,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: prices, bonus levels, catch-up, sell-off payouts and the save text.
+/// The rules the jobs rest on: prices, bonus levels, catch-up, sell-off payouts, unlocks, the
+/// Rewards list and the save text.
 /// </summary>
 public class RuleTests
 {
@@ -69,6 +70,40 @@ public class RuleTests
 		Assert.Equal(220, play.game.GetRest(allplaces.workshop));
 		play.S.allreward.Find(r => r.name == "Seller 3").isearned = true;
 		Assert.Equal(242, play.game.GetRest(allplaces.workshop));
+	}
+
+	[Fact]
+	public void UnlocksWaitWhileAHelpIsOpenAndEachComesWithItsHelp()
+	{
+		using Play play = new Play();
+		play.Dismiss();
+		// The reward and bonus-level helps are seen already, so only the unlocks open helps.
+		play.S.helpdisplayed.AddRange(new[] { 2, 15 });
+		foreach (allres tool in new[] { allres.toaster, allres.light, allres.bigmama, allres.mplant, allres.probe, allres.advstation, allres.negotiator, allres.borad, allres.basa, allres.deeplens })
+		{
+			play[tool].amount = 1;
+		}
+		foreach (int help in new[] { 1, 5, 6, 7, 8, 9, 11 })
+		{
+			play.BuyZapper();
+			Assert.Equal(help, play.S.helpdisplayed.Last());
+		}
+		Assert.Equal(4, play.S.areaunlocked);
+	}
+
+	[Fact]
+	public void RewardsListStopsOnItsLastRowAndShowsTheFinalCount()
+	{
+		using Play play = new Play();
+		play.Dismiss();
+		play.Click(play.game.scrollcon, "rewards");
+		for (int i = 0; i < 10; i++)
+		{
+			play.Do("wheel -1", "wait 0.3");
+		}
+		// The panel lies between the bars at 191 and -310.
+		Assert.InRange(play.game.rewardcon.GetMPos("buyname24").y, -310, 191);
+		Assert.True(play.Shows("Earn 1000 Fleet Carrier"));
 	}
 
 	[Fact]
