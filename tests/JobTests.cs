@@ -476,19 +476,22 @@ public class JobTests
 			play.Click(play.game.scrollcon, "system");
 			Assert.False(play.Shows("Save+Backup"));
 			play.Click(play.game.systemcon, "save");
-			string saved = page.ToString().Split('\n').Last(line => line.StartsWith("ExternalCall SaveHTML(spsave ")).Trim();
+			Assert.Contains("ExternalCall SaveHTML(spsave ", page.ToString());
 			Assert.Equal("", play.Saved);
+			play.Restart();
+			Assert.Equal(1, play[allres.coil].amount);
+			Assert.False(play.ShowsPart("Greetings, commander."));
 			play.game.SetExport();
 			play.game.GetExport();
 			play.game.CloseImport();
 			Assert.Contains("ExternalCall SetExport(spsave ", page.ToString());
 			Assert.Contains("ExternalCall GetExport()\nExternalCall CloseImport()", page.ToString().Replace("\r", ""));
+			play.Click(play.game.scrollcon, "system");
 			play.Click(play.game.systemcon, "delete");
 			play.Click(play.game.tutorialcon, "okay");
 			Assert.EndsWith("ExternalCall DeleteSave()", page.ToString().Trim());
+			play.Restart();
 			Assert.Equal(0, play[allres.coil].amount);
-			play.game.LoadText(saved.Substring(20, saved.Length - 21));
-			Assert.Equal(1, play[allres.coil].amount);
 		}
 		finally
 		{

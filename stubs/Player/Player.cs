@@ -25,6 +25,7 @@ public class Player
 		EngineLoop.Reset();
 		Screen.SetResolution(480, 320, false);
 		Application.platform = platform;
+		Application.page = platform == RuntimePlatform.WebGLPlayer ? Page : null;
 		PlayerPrefs.Load(prefsfile);
 		BuildScene();
 		// The first tenth of a second: the game starts, loads and shows its first help.
@@ -114,10 +115,19 @@ public class Player
 			Wait(double.Parse(words[1]));
 			break;
 		case "type":
-			InputField.selected.text += line.Substring(line.IndexOf("type") + 5);
-			break;
 		case "paste":
-			InputField.selected.text += GUIUtility.systemCopyBuffer;
+			if (InputField.selected == null || !InputField.selected.gameObject.activeSelf)
+			{
+				Console.WriteLine("no input field is open: " + line);
+			}
+			else if (words[0] == "type")
+			{
+				InputField.selected.text += line.Substring(line.IndexOf("type") + 5);
+			}
+			else
+			{
+				InputField.selected.text += GUIUtility.systemCopyBuffer;
+			}
 			break;
 		case "focus":
 			EngineLoop.Send("OnApplicationFocus", words[1] == "on");
@@ -132,6 +142,24 @@ public class Player
 		default:
 			Console.WriteLine("unknown command: " + line);
 			break;
+		}
+	}
+
+	/// <summary>
+	/// On WebGL, the hosting page's part for the save: it keeps what SaveHTML hands it in the prefs
+	/// file, answers GetHTML by sending that to maingame's LoadText, as the page's SendMessage
+	/// does, and forgets it on DeleteSave.
+	/// </summary>
+	private void Page(string call, object[] args)
+	{
+		if (call == "SaveHTML" || call == "DeleteSave")
+		{
+			PlayerPrefs.SetString("page", call == "SaveHTML" ? (string)args[0] : string.Empty);
+			PlayerPrefs.Save();
+		}
+		if (call == "GetHTML" && PlayerPrefs.GetString("page").Length > 0)
+		{
+			game.LoadText(PlayerPrefs.GetString("page"));
 		}
 	}
 

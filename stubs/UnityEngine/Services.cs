@@ -101,11 +101,18 @@ namespace UnityEngine
 		public static bool quitting;
 
 		/// <summary>
-		/// Stands for a call to the hosting web page: prints it with its arguments.
+		/// Stand-in only: the hosting web page, which the player may set to answer the calls.
+		/// </summary>
+		public static Action<string, object[]> page;
+
+		/// <summary>
+		/// Stands for a call to the hosting web page: prints it with its arguments and hands it to
+		/// the page, if one is set.
 		/// </summary>
 		public static void ExternalCall(string functionName, params object[] args)
 		{
 			Console.WriteLine("ExternalCall " + functionName + "(" + string.Join(", ", args) + ")");
+			page?.Invoke(functionName, args);
 		}
 
 		public static void LoadLevel(int index)
