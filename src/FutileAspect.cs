@@ -98,14 +98,13 @@ public class FutileAspect : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
-		// Runs before the desktop flags are set, so only their inspector values apply to this
-		// first pass.
-		aspect();
 		if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.LinuxPlayer || Application.platform == RuntimePlatform.OSXPlayer)
 		{
 			EnforceMinScreenSize = true;
 			EnforceAspectRatio = true;
 		}
+		// Runs after the desktop flags are set, so a desktop's first pass enforces both.
+		aspect();
 	}
 
 	private void Update()

@@ -1055,6 +1055,7 @@ public class maingame : MonoBehaviour
 					}
 					if (this.mouseup && this.systemcon.GetButton("export", false))
 					{
+						this.mouseup = false;
 						this.SetExport();
 					}
 					if (this.mouseup && this.systemcon.GetButton("import", false))
@@ -1492,7 +1493,7 @@ public class maingame : MonoBehaviour
 		List<res> list = this.S.gameres.FindAll((res x) => x.location == this.curarea && x.myrestype == restype.resource);
 		for (int i = 0; i < 6; i++)
 		{
-			if (anddisplay)
+			if (anddisplay && i < list.Count)
 			{
 				list[i].UpdateCount();
 			}
@@ -3425,8 +3426,9 @@ public class maingame : MonoBehaviour
 		this.pausetimeisfresh = false;
 		TimeSpan timeSpan = DateTime.UtcNow.Subtract(this.pausetime);
 		// Gaps under 3 seconds are ignored. The one-second MainGame loop already covers them, and
-		// short alt-tabs would otherwise double-count.
-		if (timeSpan.TotalSeconds < 3.0)
+		// short alt-tabs would otherwise double-count. A desktop player adds nothing either: it
+		// runs on in the background, so the loop made the time away already.
+		if (timeSpan.TotalSeconds < 3.0 || (Application.runInBackground && !Application.isMobilePlatform && Application.platform != RuntimePlatform.WebGLPlayer))
 		{
 			return;
 		}
@@ -3451,11 +3453,15 @@ public class maingame : MonoBehaviour
 		}
 		if (this.S.acreditsunlocked)
 		{
-			// Spends one countdown second per elapsed second. Unlike the load path, this never
-			// grants a credit when the countdown passes zero; the MainGame loop does that on its
-			// next pass.
+			// Spends one countdown second per elapsed second and, as the load path does, grants a
+			// credit each time the countdown runs out.
 			for (double seconds = timeSpan.TotalSeconds; seconds > 0.0; seconds -= 1.0)
 			{
+				if (this.S.advcountdown < 1)
+				{
+					this.S.advcountdown = values.advbonushour * 3600;
+					this.S.gameres.Find((res x) => x.mytype == allres.acredits).amount += 1.0;
+				}
 				this.S.advcountdown--;
 			}
 		}
@@ -3600,8 +3606,10 @@ public class maingame : MonoBehaviour
 		{
 			return;
 		}
-		// The current state is captured as a save string before any field is overwritten. A parse
-		// failure part-way through can then reload this snapshot and undo a half-applied load.
+		// The current state is captured as a save string before any field is overwritten, dated
+		// now. A parse failure part-way through can then reload this snapshot and undo a
+		// half-applied load, with no time away to add.
+		this.S.SaveDate();
 		string backup = this.SaveString();
 		text = text.Replace("spsave ", string.Empty);
 		try
@@ -3724,7 +3732,9 @@ public class maingame : MonoBehaviour
 		{
 			this.popupcon.AddPop("Invalid Data", "fonto", Color.red, 0, -350, 60, 0.55f, false, false, false, 0.3f, FLabelAlignment.Center);
 			this.popupcon.AddPop("Invalid Data", "font", Color.red, 0, -350, 60, 0.55f, false, false, false, 0.3f, FLabelAlignment.Center);
+			// The reload of the snapshot does the ticks and the time away itself.
 			this.LoadText(backup);
+			return;
 		}
 		this.Tick();
 		try

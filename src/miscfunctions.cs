@@ -40,7 +40,7 @@ public static class miscfunctions {
 		return source.Remove(source.Length-1,1);
 	}
 	public static string TrimFirst(string source){
-		if(source.Length <= 1){
+		if(source.Length < 1){
 			return source;
 		}
 		return source.Remove(0,1);

@@ -300,7 +300,7 @@ public class uibutton {
             }
         }
         else {
-            if (mytext.textRect.Contains(bitchvec)) {
+            if (mytext.textRect.Contains(mytext.GetLocalMousePosition())) {
                 return true;
             }
         }
@@ -446,6 +446,8 @@ public class uibutton {
         bool clicktest = false;
         //fall-through cases...
         foreach (FTouch mytouch in touch) {
+            // A touch that ends releases the button, as a frame with the mouse up does.
+            if (mytouch.phase == TouchPhase.Ended) { mreleased = true; }
             bitchvec = mysprite.GlobalToLocal(mytouch.position);
             if (hastext) { bitchvec2 = mytext.GlobalToLocal(mytouch.position); }
             // Either the sprite or the label rectangle counts as a hit, so text-only buttons work
@@ -573,8 +575,8 @@ public class uibutton {
                 mysprite.y = movetarget.y;
             }
             if (hastext) {
-                mytext.x = movetarget.x;
-                mytext.y = movetarget.y;
+                mytext.x = movetargettext.x;
+                mytext.y = movetargettext.y;
             }
         }
         quick = fast;

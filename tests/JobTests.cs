@@ -401,18 +401,33 @@ public class JobTests
 	[Fact]
 	public void FocusBackAfterThreeSecondsAddsTheTimeAway()
 	{
-		using Play play = new Play();
+		// A phone stops the game while it is away.
+		using Play play = new Play(RuntimePlatform.Android);
 		play.Dismiss();
 		play.BuyZapper();
+		play.S.acreditsunlocked = true;
 		play.Do("wait 2");
 		res rivet = play[allres.rivet];
 		double rivets = rivet.amount, gain = rivet.lasttickadded;
 		play.Do("focus off", "focus on");
 		Assert.Equal(rivets, rivet.amount);
+		play.S.advcountdown = 1;
 		play.Do("focus off");
 		Thread.Sleep(3100);
 		play.Do("focus on");
 		Assert.InRange(rivet.amount, rivets + gain * 3.5, rivets + gain * 8);
+		Assert.Equal(1, play[allres.acredits].amount);
+		Assert.InRange(play.S.advcountdown, 3 * 3600 - 3, 3 * 3600);
+		// A desktop runs on while away, and the time is not added again.
+		using Play desktop = new Play();
+		desktop.Dismiss();
+		desktop.BuyZapper();
+		desktop.Do("wait 2");
+		rivet = desktop[allres.rivet];
+		(rivets, gain) = (rivet.amount, rivet.lasttickadded);
+		desktop.player.realtime = true;
+		desktop.Do("focus off", "wait 3.2", "focus on");
+		Assert.InRange(rivet.amount, rivets + gain * 2, rivets + gain * 4);
 	}
 
 	[Fact]

@@ -32,7 +32,22 @@ public class ToolkitTests
 		Assert.False(layer.GetButtonTag("level", out tag, out string _));
 		layer.TurnOffB("level12");
 		Assert.False(layer.GetButton("level12"));
+		// By touch, a tap is a touch begun and ended on the button; each tap clicks.
 		Mouse(0f, 0f, false);
+		layer.AddBut("recbut", -100, 50, -1, "tap3", true, 0.5f);
+		FTouch[] Tap(TouchPhase phase) => new[] { new FTouch { position = new Vector2(-100f, 50f), phase = phase } };
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.False(layer.GetButtonTag("tap", out tag, out string _, Tap(TouchPhase.Began)));
+			Assert.True(layer.GetButtonTag("tap", out tag, out string _, Tap(TouchPhase.Ended)));
+		}
+		// A text-only button's mouse-over is where its label shows, away from its sprite.
+		layer.AddBut("recbut", 0, -100, -1, "label", true);
+		layer.AddButText(true, "Hi", "font", Color.white, FLabelAlignment.Center, 200, 0);
+		Mouse(200f, -100f, false);
+		Assert.True(layer.GenMo("label"));
+		Mouse(0f, -100f, false);
+		Assert.False(layer.GenMo("label"));
 	}
 
 	[Fact]
