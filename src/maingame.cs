@@ -257,77 +257,23 @@ public class maingame : MonoBehaviour
 			// two. Providers with more are not displayed.
 			for (int j = 0; j < 1; j++)
 			{
-				this.workshopcon.AddMove(" x", "fonto", this.notwhite, posx + 160 + j * 500, posy - 11, string.Concat(new object[]
-				{
-					"givestx",
-					i,
-					"_",
-					j
-				}), 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove(" x", "font", this.notwhite, posx + 160 + j * 500, posy - 11, string.Concat(new object[]
-				{
-					"givest",
-					i,
-					"_",
-					j
-				}), 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove("rivet", (float)(posx + 141 + j * 500), (float)(posy - 11), string.Concat(new object[]
-				{
-					"give",
-					i,
-					"_",
-					j
-				}), 0.24f, 1f, 0f, 0f);
+				this.workshopcon.AddMove(" x", "fonto", this.notwhite, posx + 160 + j * 500, posy - 11, "givestx" + i + "_" + j, 0.35f, FLabelAlignment.Left);
+				this.workshopcon.AddMove(" x", "font", this.notwhite, posx + 160 + j * 500, posy - 11, "givest" + i + "_" + j, 0.35f, FLabelAlignment.Left);
+				this.workshopcon.AddMove("rivet", (float)(posx + 141 + j * 500), (float)(posy - 11), "give" + i + "_" + j, 0.24f, 1f, 0f, 0f);
 			}
 			this.workshopcon.AddMove("Costs: ", "fonto", this.lessred, posx + 50, posy - 40, "costtitlex" + i, 0.35f, FLabelAlignment.Left);
 			this.workshopcon.AddMove("Costs: ", "font", this.lessred, posx + 50, posy - 40, "costtitle" + i, 0.35f, FLabelAlignment.Left);
 			for (int k = 0; k < 2; k++)
 			{
-				this.workshopcon.AddMove(" x(x)", "fonto", this.notwhite, posx + 160 + k * 550, posy - 40, string.Concat(new object[]
-				{
-					"costtx",
-					i,
-					"_",
-					k
-				}), 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove(" x (x)", "font", this.notwhite, posx + 160 + k * 550, posy - 40, string.Concat(new object[]
-				{
-					"costt",
-					i,
-					"_",
-					k
-				}), 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove("rivet", (float)(posx + 141 + k * 550), (float)(posy - 40), string.Concat(new object[]
-				{
-					"cost",
-					i,
-					"_",
-					k
-				}), 0.24f, 1f, 0f, 0f);
+				this.workshopcon.AddMove(" x(x)", "fonto", this.notwhite, posx + 160 + k * 550, posy - 40, "costtx" + i + "_" + k, 0.35f, FLabelAlignment.Left);
+				this.workshopcon.AddMove(" x (x)", "font", this.notwhite, posx + 160 + k * 550, posy - 40, "costt" + i + "_" + k, 0.35f, FLabelAlignment.Left);
+				this.workshopcon.AddMove("rivet", (float)(posx + 141 + k * 550), (float)(posy - 40), "cost" + i + "_" + k, 0.24f, 1f, 0f, 0f);
 			}
 			for (int l = 2; l < 4; l++)
 			{
-				this.workshopcon.AddMove(" x (x)", "fonto", this.notwhite, posx + 160 + (l - 2) * 550, posy - 71, string.Concat(new object[]
-				{
-					"costtx",
-					i,
-					"_",
-					l
-				}), 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove(" x(x)", "font", this.notwhite, posx + 160 + (l - 2) * 550, posy - 71, string.Concat(new object[]
-				{
-					"costt",
-					i,
-					"_",
-					l
-				}), 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove("rivet", (float)(posx + 141 + (l - 2) * 550), (float)(posy - 71), string.Concat(new object[]
-				{
-					"cost",
-					i,
-					"_",
-					l
-				}), 0.24f, 1f, 0f, 0f);
+				this.workshopcon.AddMove(" x (x)", "fonto", this.notwhite, posx + 160 + (l - 2) * 550, posy - 71, "costtx" + i + "_" + l, 0.35f, FLabelAlignment.Left);
+				this.workshopcon.AddMove(" x(x)", "font", this.notwhite, posx + 160 + (l - 2) * 550, posy - 71, "costt" + i + "_" + l, 0.35f, FLabelAlignment.Left);
+				this.workshopcon.AddMove("rivet", (float)(posx + 141 + (l - 2) * 550), (float)(posy - 71), "cost" + i + "_" + l, 0.24f, 1f, 0f, 0f);
 			}
 			posy -= 150;
 		}
@@ -358,27 +304,9 @@ public class maingame : MonoBehaviour
 			this.upgradecon.AddMove("Costs: ", "font", this.lessred, posx + 50, posy - 27, "costtitle" + m, 0.35f, FLabelAlignment.Left);
 			for (int n = 0; n < 2; n++)
 			{
-				this.upgradecon.AddMove(" x", "fonto", this.notwhite, posx + 165 + n * 500, posy - 27, string.Concat(new object[]
-				{
-					"costtx",
-					m,
-					"_",
-					n
-				}), 0.35f, FLabelAlignment.Left);
-				this.upgradecon.AddMove(" x", "font", this.notwhite, posx + 165 + n * 500, posy - 27, string.Concat(new object[]
-				{
-					"costt",
-					m,
-					"_",
-					n
-				}), 0.35f, FLabelAlignment.Left);
-				this.upgradecon.AddMove("rivet", (float)(posx + 145 + n * 500), (float)(posy - 27), string.Concat(new object[]
-				{
-					"cost",
-					m,
-					"_",
-					n
-				}), 0.23f, 1f, 0f, 0f);
+				this.upgradecon.AddMove(" x", "fonto", this.notwhite, posx + 165 + n * 500, posy - 27, "costtx" + m + "_" + n, 0.35f, FLabelAlignment.Left);
+				this.upgradecon.AddMove(" x", "font", this.notwhite, posx + 165 + n * 500, posy - 27, "costt" + m + "_" + n, 0.35f, FLabelAlignment.Left);
+				this.upgradecon.AddMove("rivet", (float)(posx + 145 + n * 500), (float)(posy - 27), "cost" + m + "_" + n, 0.23f, 1f, 0f, 0f);
 			}
 			posy -= 95;
 		}
@@ -451,20 +379,8 @@ public class maingame : MonoBehaviour
 		this.rewardcon = new FCon(true);
 		this.rewardcon.AddMove("white", 0f, (float)posy, "bg-1", 1f, 0.1f, 1400f, 75f);
 		this.rewardcon.AddMoveC(this.notblack2);
-		this.rewardcon.AddMove(string.Concat(new object[]
-		{
-			"Rewards Earned: ",
-			this.S.allreward.Count,
-			" / ",
-			this.S.allreward.Count
-		}), "fonto", Color.white, posx, posy, "count", 0.5f, FLabelAlignment.Center);
-		this.rewardcon.AddMove(string.Concat(new object[]
-		{
-			"Rewards Earned: ",
-			this.S.allreward.Count,
-			" / ",
-			this.S.allreward.Count
-		}), "font", Color.white, posx, posy, "counto", 0.5f, FLabelAlignment.Center);
+		this.rewardcon.AddMove("Rewards Earned: " + this.S.allreward.Count + " / " + this.S.allreward.Count, "fonto", Color.white, posx, posy, "count", 0.5f, FLabelAlignment.Center);
+		this.rewardcon.AddMove("Rewards Earned: " + this.S.allreward.Count + " / " + this.S.allreward.Count, "font", Color.white, posx, posy, "counto", 0.5f, FLabelAlignment.Center);
 		posy -= 75;
 		for (int rewardindex = 0; rewardindex < this.S.allreward.Count; rewardindex++)
 		{
@@ -1608,53 +1524,17 @@ public class maingame : MonoBehaviour
 				for (int ci = 0; ci < this.resthisarea[n].costs.Count; ci++)
 				{
 					res res2 = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[n].costs[ci].mres);
-					this.workshopcon.SetMoveText(string.Concat(new object[]
-					{
-						"costtx",
-						n,
-						"_",
-						ci
-					}), res2.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(res2.amount) + ")", false);
-					this.workshopcon.SetMoveText(string.Concat(new object[]
-					{
-						"costt",
-						n,
-						"_",
-						ci
-					}), res2.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(res2.amount) + ")", false);
+					this.workshopcon.SetMoveText("costtx" + n + "_" + ci, res2.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(res2.amount) + ")", false);
+					this.workshopcon.SetMoveText("costt" + n + "_" + ci, res2.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(res2.amount) + ")", false);
 					if (res2.amount < this.resthisarea[n].costs[ci].amount)
 					{
-						this.workshopcon.setMcolor(string.Concat(new object[]
-						{
-							"costtx",
-							n,
-							"_",
-							ci
-						}), this.secondgray);
-						this.workshopcon.setMcolor(string.Concat(new object[]
-						{
-							"costt",
-							n,
-							"_",
-							ci
-						}), this.secondgray);
+						this.workshopcon.setMcolor("costtx" + n + "_" + ci, this.secondgray);
+						this.workshopcon.setMcolor("costt" + n + "_" + ci, this.secondgray);
 					}
 					else
 					{
-						this.workshopcon.setMcolor(string.Concat(new object[]
-						{
-							"costtx",
-							n,
-							"_",
-							ci
-						}), this.notwhite);
-						this.workshopcon.setMcolor(string.Concat(new object[]
-						{
-							"costt",
-							n,
-							"_",
-							ci
-						}), this.notwhite);
+						this.workshopcon.setMcolor("costtx" + n + "_" + ci, this.notwhite);
+						this.workshopcon.setMcolor("costt" + n + "_" + ci, this.notwhite);
 					}
 					if (!this.testmode)
 					{
@@ -1711,15 +1591,7 @@ public class maingame : MonoBehaviour
 						if (j < this.upgradesthisarea[i].costs.Count)
 						{
 							res res2 = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].costs[j].mres);
-							FCon fCon = this.upgradecon;
-							string str = res2.graphicname;
-							fCon.ShowM(string.Concat(new object[]
-							{
-								"costtx",
-								i,
-								"_",
-								j
-							}), null, str);
+							this.upgradecon.ShowM("costtx" + i + "_" + j, null, res2.graphicname);
 							this.upgradecon.ShowM("costt" + i + "_" + j, null, null);
 							this.upgradecon.ShowM("cost" + i + "_" + j, null, null);
 						}
@@ -1756,64 +1628,22 @@ public class maingame : MonoBehaviour
 						if (l < this.upgradesthisarea[k].costs.Count)
 						{
 							res res3 = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[k].costs[l].mres);
-							this.upgradecon.SetMoveText(string.Concat(new object[]
-							{
-								"costtx",
-								k,
-								"_",
-								l
-							}), res3.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(res3.amount) + ")", false);
-							this.upgradecon.SetMoveText(string.Concat(new object[]
-							{
-								"costt",
-								k,
-								"_",
-								l
-							}), res3.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(res3.amount) + ")", false);
+							this.upgradecon.SetMoveText("costtx" + k + "_" + l, res3.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(res3.amount) + ")", false);
+							this.upgradecon.SetMoveText("costt" + k + "_" + l, res3.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(res3.amount) + ")", false);
 							if (res3.amount < this.upgradesthisarea[k].costs[l].amount)
 							{
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costtx",
-									k,
-									"_",
-									l
-								}), this.lightgray);
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costt",
-									k,
-									"_",
-									l
-								}), this.lightgray);
+								this.upgradecon.setMcolor("costtx" + k + "_" + l, this.lightgray);
+								this.upgradecon.setMcolor("costt" + k + "_" + l, this.lightgray);
 							}
 							else
 							{
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costtx",
-									k,
-									"_",
-									l
-								}), this.notwhite);
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costt",
-									k,
-									"_",
-									l
-								}), this.notwhite);
+								this.upgradecon.setMcolor("costtx" + k + "_" + l, this.notwhite);
+								this.upgradecon.setMcolor("costt" + k + "_" + l, this.notwhite);
 							}
 						}
 						else
 						{
-							this.upgradecon.HideM(string.Concat(new object[]
-							{
-								"costtx",
-								k,
-								"_",
-								l
-							}));
+							this.upgradecon.HideM("costtx" + k + "_" + l);
 							this.upgradecon.HideM("costt" + k + "_" + l);
 							this.upgradecon.HideM("cost" + k + "_" + l);
 						}
@@ -1954,71 +1784,23 @@ public class maingame : MonoBehaviour
 						if (j < this.upgradesthisarea[i].costs.Count)
 						{
 							res res = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].costs[j].mres);
-							this.upgradecon.SetMoveText(string.Concat(new object[]
-							{
-								"costtx",
-								i,
-								"_",
-								j
-							}), res.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(res.amount) + ")", false);
-							this.upgradecon.SetMoveText(string.Concat(new object[]
-							{
-								"costt",
-								i,
-								"_",
-								j
-							}), res.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(res.amount) + ")", false);
-							this.upgradecon.setMpicture(string.Concat(new object[]
-							{
-								"cost",
-								i,
-								"_",
-								j
-							}), res.graphicname, false);
+							this.upgradecon.SetMoveText("costtx" + i + "_" + j, res.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(res.amount) + ")", false);
+							this.upgradecon.SetMoveText("costt" + i + "_" + j, res.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(res.amount) + ")", false);
+							this.upgradecon.setMpicture("cost" + i + "_" + j, res.graphicname, false);
 							if (res.amount < this.upgradesthisarea[i].costs[j].amount)
 							{
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costtx",
-									i,
-									"_",
-									j
-								}), this.lightgray);
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costt",
-									i,
-									"_",
-									j
-								}), this.lightgray);
+								this.upgradecon.setMcolor("costtx" + i + "_" + j, this.lightgray);
+								this.upgradecon.setMcolor("costt" + i + "_" + j, this.lightgray);
 							}
 							else
 							{
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costtx",
-									i,
-									"_",
-									j
-								}), this.notwhite);
-								this.upgradecon.setMcolor(string.Concat(new object[]
-								{
-									"costt",
-									i,
-									"_",
-									j
-								}), this.notwhite);
+								this.upgradecon.setMcolor("costtx" + i + "_" + j, this.notwhite);
+								this.upgradecon.setMcolor("costt" + i + "_" + j, this.notwhite);
 							}
 						}
 						else
 						{
-							this.upgradecon.HideM(string.Concat(new object[]
-							{
-								"costtx",
-								i,
-								"_",
-								j
-							}));
+							this.upgradecon.HideM("costtx" + i + "_" + j);
 							this.upgradecon.HideM("costt" + i + "_" + j);
 							this.upgradecon.HideM("cost" + i + "_" + j);
 						}
@@ -2100,20 +1882,8 @@ public class maingame : MonoBehaviour
 				this.scrollcon.HideB("buy");
 			}
 			int earnedcount = this.S.allreward.FindAll((reward x) => x.isearned).Count;
-			this.rewardcon.SetMoveText("count", string.Concat(new object[]
-			{
-				"Rewards Earned: ",
-				earnedcount,
-				" / ",
-				this.S.allreward.Count
-			}), false);
-			this.rewardcon.SetMoveText("counto", string.Concat(new object[]
-			{
-				"Rewards Earned: ",
-				earnedcount,
-				" / ",
-				this.S.allreward.Count
-			}), false);
+			this.rewardcon.SetMoveText("count", "Rewards Earned: " + earnedcount + " / " + this.S.allreward.Count, false);
+			this.rewardcon.SetMoveText("counto", "Rewards Earned: " + earnedcount + " / " + this.S.allreward.Count, false);
 			for (int n = 0; n < this.S.allreward.Count; n++)
 			{
 				if (this.S.allreward[n].isearned)
@@ -2166,26 +1936,8 @@ public class maingame : MonoBehaviour
 			// datestarted must parse with DateTime.Parse. Only whole days are shown, so 1 day and
 			// 14 hours reads 1 days 14 hours.
 			TimeSpan timeSpan = DateTime.UtcNow.Subtract(DateTime.Parse(this.S.datestarted));
-			this.systemcon.SetMoveText("date", string.Concat(new string[]
-			{
-				"Time since first play: ",
-				timeSpan.Days.ToString(),
-				" days ",
-				timeSpan.Hours.ToString(),
-				" hours ",
-				timeSpan.Minutes.ToString(),
-				" minutes"
-			}), false);
-			this.systemcon.SetMoveText("dateo", string.Concat(new string[]
-			{
-				"Time since first play: ",
-				timeSpan.Days.ToString(),
-				" days ",
-				timeSpan.Hours.ToString(),
-				" hours ",
-				timeSpan.Minutes.ToString(),
-				" minutes"
-			}), false);
+			this.systemcon.SetMoveText("date", "Time since first play: " + timeSpan.Days.ToString() + " days " + timeSpan.Hours.ToString() + " hours " + timeSpan.Minutes.ToString() + " minutes", false);
+			this.systemcon.SetMoveText("dateo", "Time since first play: " + timeSpan.Days.ToString() + " days " + timeSpan.Hours.ToString() + " hours " + timeSpan.Minutes.ToString() + " minutes", false);
 		}
 		else
 		{
@@ -2372,37 +2124,13 @@ public class maingame : MonoBehaviour
 					if (j < this.resthisarea[i].gives.Count)
 					{
 						res res = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].gives[j].mres);
-						this.workshopcon.SetMoveText(string.Concat(new object[]
-						{
-							"givestx",
-							i,
-							"_",
-							j
-						}), res.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
-						this.workshopcon.SetMoveText(string.Concat(new object[]
-						{
-							"givest",
-							i,
-							"_",
-							j
-						}), res.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
-						this.workshopcon.setMpicture(string.Concat(new object[]
-						{
-							"give",
-							i,
-							"_",
-							j
-						}), res.graphicname, this.resthisarea[i].isshown);
+						this.workshopcon.SetMoveText("givestx" + i + "_" + j, res.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
+						this.workshopcon.SetMoveText("givest" + i + "_" + j, res.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
+						this.workshopcon.setMpicture("give" + i + "_" + j, res.graphicname, this.resthisarea[i].isshown);
 					}
 					else
 					{
-						this.workshopcon.HideM(string.Concat(new object[]
-						{
-							"givestx",
-							i,
-							"_",
-							j
-						}));
+						this.workshopcon.HideM("givestx" + i + "_" + j);
 						this.workshopcon.HideM("givest" + i + "_" + j);
 						this.workshopcon.HideM("give" + i + "_" + j);
 					}
@@ -2412,37 +2140,13 @@ public class maingame : MonoBehaviour
 					if (k < this.resthisarea[i].costs.Count)
 					{
 						res res2 = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].costs[k].mres);
-						this.workshopcon.SetMoveText(string.Concat(new object[]
-						{
-							"costtx",
-							i,
-							"_",
-							k
-						}), res2.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(res2.amount) + ")", this.resthisarea[i].isshown);
-						this.workshopcon.SetMoveText(string.Concat(new object[]
-						{
-							"costt",
-							i,
-							"_",
-							k
-						}), res2.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(res2.amount) + ")", this.resthisarea[i].isshown);
-						this.workshopcon.setMpicture(string.Concat(new object[]
-						{
-							"cost",
-							i,
-							"_",
-							k
-						}), res2.graphicname, this.resthisarea[i].isshown);
+						this.workshopcon.SetMoveText("costtx" + i + "_" + k, res2.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(res2.amount) + ")", this.resthisarea[i].isshown);
+						this.workshopcon.SetMoveText("costt" + i + "_" + k, res2.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(res2.amount) + ")", this.resthisarea[i].isshown);
+						this.workshopcon.setMpicture("cost" + i + "_" + k, res2.graphicname, this.resthisarea[i].isshown);
 					}
 					else
 					{
-						this.workshopcon.HideM(string.Concat(new object[]
-						{
-							"costtx",
-							i,
-							"_",
-							k
-						}));
+						this.workshopcon.HideM("costtx" + i + "_" + k);
 						this.workshopcon.HideM("costt" + i + "_" + k);
 						this.workshopcon.HideM("cost" + i + "_" + k);
 					}
@@ -3502,55 +3206,18 @@ public class maingame : MonoBehaviour
 		text += str;
 		for (int j = 0; j < this.S.allreward.Count; j++)
 		{
-			string str2 = text;
-			text = string.Concat(new object[]
-			{
-				str2,
-				" reward^",
-				this.S.allreward[j].name.Replace(" ", "_"),
-				"!",
-				this.S.allreward[j].isearned
-			});
+			text = text + " reward^" + this.S.allreward[j].name.Replace(" ", "_") + "!" + this.S.allreward[j].isearned;
 		}
 		for (int k = 0; k < this.S.allupgrades.Count; k++)
 		{
-			string str2 = text;
-			text = string.Concat(new object[]
-			{
-				str2,
-				" upgrade^",
-				this.S.allupgrades[k].name.Replace(" ", "_"),
-				"!",
-				this.S.allupgrades[k].curlevel
-			});
+			text = text + " upgrade^" + this.S.allupgrades[k].name.Replace(" ", "_") + "!" + this.S.allupgrades[k].curlevel;
 		}
 		for (int l = 0; l < this.S.gameres.Count; l++)
 		{
-			string str2 = text;
 			// Field order here is type, amount, bonusamount, bonustier, lastbonusfound, isshown,
 			// totalearned and lasttickadded. It must match the resparts indexes 0 to 7 in
 			// LoadText.
-			text = string.Concat(new object[]
-			{
-				str2,
-				" res^",
-				this.S.gameres[l].mytype,
-				"!",
-				this.S.gameres[l].amount,
-				"!",
-				this.S.gameres[l].bonusamount,
-				"!",
-				this.S.gameres[l].bonustier,
-				"!",
-				this.S.gameres[l].lastbonusfound,
-				"!",
-				this.S.gameres[l].isshown,
-				"!",
-				this.S.gameres[l].totalearned,
-				"!",
-				this.S.gameres[l].lasttickadded,
-				"!"
-			});
+			text = text + " res^" + this.S.gameres[l].mytype + "!" + this.S.gameres[l].amount + "!" + this.S.gameres[l].bonusamount + "!" + this.S.gameres[l].bonustier + "!" + this.S.gameres[l].lastbonusfound + "!" + this.S.gameres[l].isshown + "!" + this.S.gameres[l].totalearned + "!" + this.S.gameres[l].lasttickadded + "!";
 		}
 		return Encrypt(text);
 	}
