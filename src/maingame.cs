@@ -1120,13 +1120,13 @@ public class maingame : MonoBehaviour
 	/// </summary>
 	private void CostAdjust()
 	{
-		List<reward> list = this.S.allreward.FindAll((reward x) => x.rewardreqtype == rewardreq.allresource);
+		List<reward> rewards = this.S.allreward.FindAll((reward x) => x.rewardreqtype == rewardreq.allresource);
 		// Each allresource reward needs 5.75 times the previous one. The sequence runs 50, then
 		// 287.5, then 1,653.125, and so on, in the list order of S.allreward.
 		double threshold = 50.0;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < rewards.Count; i++)
 		{
-			list[i].reqcount = threshold;
+			rewards[i].reqcount = threshold;
 			threshold *= 5.75;
 		}
 		// A workshop provider at innertier t costs 10 × 5^(t−1) of each listed cost resource. Tier
@@ -1134,139 +1134,99 @@ public class maingame : MonoBehaviour
 		double basecost = 10.0;
 		double multiplier = 5.0;
 		double lastcost = 0.0;
-		List<res> list2 = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.workshop);
-		using (List<res>.Enumerator enumerator = list2.GetEnumerator())
+		List<res> providers = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.workshop);
+		foreach (res provider in providers)
 		{
-			while (enumerator.MoveNext())
+			foreach (resexam cost in provider.costs)
 			{
-				res current = enumerator.Current;
-				using (List<resexam>.Enumerator enumerator2 = current.costs.GetEnumerator())
+				cost.baseamount = basecost;
+				for (int j = 0; j < provider.innertier - 1; j++)
 				{
-					while (enumerator2.MoveNext())
-					{
-						resexam current2 = enumerator2.Current;
-						current2.baseamount = basecost;
-						for (int j = 0; j < current.innertier - 1; j++)
-						{
-							current2.baseamount *= multiplier;
-							// lastcost is updated only inside the tier loop, so tier-1 providers
-							// never change it. The next area's base cost is built from the last
-							// multiplied cost seen, which depends on the order of S.gameres.
-							lastcost = current2.baseamount;
-						}
-					}
+					cost.baseamount *= multiplier;
+					// lastcost is updated only inside the tier loop, so tier-1 providers
+					// never change it. The next area's base cost is built from the last
+					// multiplied cost seen, which depends on the order of S.gameres.
+					lastcost = cost.baseamount;
 				}
-				// BoughtMe is called after the base amounts are rewritten so the displayed
-				// purchase costs reflect the new bases.
-				current.BoughtMe();
 			}
+			// BoughtMe is called after the base amounts are rewritten so the displayed
+			// purchase costs reflect the new bases.
+			provider.BoughtMe();
 		}
 		multiplier = 3.45;
 		// Launchpad prices start 2.15 times above the most expensive workshop price and then grow
 		// by 3.45 per tier. If that last price was 31,250, the launchpad base is 67,187.5.
 		basecost = lastcost * 2.15;
-		list2 = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.launchpad);
-		using (List<res>.Enumerator enumerator3 = list2.GetEnumerator())
+		providers = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.launchpad);
+		foreach (res provider in providers)
 		{
-			while (enumerator3.MoveNext())
+			foreach (resexam cost in provider.costs)
 			{
-				res current3 = enumerator3.Current;
-				using (List<resexam>.Enumerator enumerator4 = current3.costs.GetEnumerator())
+				cost.baseamount = basecost;
+				for (int k = 0; k < provider.innertier - 1; k++)
 				{
-					while (enumerator4.MoveNext())
-					{
-						resexam current4 = enumerator4.Current;
-						current4.baseamount = basecost;
-						for (int k = 0; k < current3.innertier - 1; k++)
-						{
-							current4.baseamount *= multiplier;
-							lastcost = current4.baseamount;
-						}
-					}
+					cost.baseamount *= multiplier;
+					lastcost = cost.baseamount;
 				}
-				current3.BoughtMe();
 			}
+			provider.BoughtMe();
 		}
 		multiplier = 1.2;
 		// Moon base prices start 6.5 times above the launchpad's last price and grow only 1.2 per
 		// tier.
 		basecost = lastcost * 6.5;
-		list2 = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.moonbase);
-		using (List<res>.Enumerator enumerator5 = list2.GetEnumerator())
+		providers = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.moonbase);
+		foreach (res provider in providers)
 		{
-			while (enumerator5.MoveNext())
+			foreach (resexam cost in provider.costs)
 			{
-				res current5 = enumerator5.Current;
-				using (List<resexam>.Enumerator enumerator6 = current5.costs.GetEnumerator())
+				cost.baseamount = basecost;
+				for (int l = 0; l < provider.innertier - 1; l++)
 				{
-					while (enumerator6.MoveNext())
-					{
-						resexam current6 = enumerator6.Current;
-						current6.baseamount = basecost;
-						for (int l = 0; l < current5.innertier - 1; l++)
-						{
-							current6.baseamount *= multiplier;
-							lastcost = current6.baseamount;
-						}
-					}
+					cost.baseamount *= multiplier;
+					lastcost = cost.baseamount;
 				}
-				current5.BoughtMe();
 			}
+			provider.BoughtMe();
 		}
 		multiplier = 1.1;
 		basecost = lastcost * 1.25;
 		// Earth lab and space lab share one chain and one base cost, because they unlock together
 		// at areaunlocked 3.
-		list2 = this.S.gameres.FindAll((res x) => (x.myrestype == restype.provider && x.location == allplaces.spacelab) || (x.myrestype == restype.provider && x.location == allplaces.earthlab));
-		using (List<res>.Enumerator enumerator7 = list2.GetEnumerator())
+		providers = this.S.gameres.FindAll((res x) => (x.myrestype == restype.provider && x.location == allplaces.spacelab) || (x.myrestype == restype.provider && x.location == allplaces.earthlab));
+		foreach (res provider in providers)
 		{
-			while (enumerator7.MoveNext())
+			foreach (resexam cost in provider.costs)
 			{
-				res current7 = enumerator7.Current;
-				using (List<resexam>.Enumerator enumerator8 = current7.costs.GetEnumerator())
+				cost.baseamount = basecost;
+				if (provider.innertier > 1)
 				{
-					while (enumerator8.MoveNext())
+					for (int m = 0; m < provider.innertier - 1; m++)
 					{
-						resexam current8 = enumerator8.Current;
-						current8.baseamount = basecost;
-						if (current7.innertier > 1)
-						{
-							for (int m = 0; m < current7.innertier - 1; m++)
-							{
-								current8.baseamount *= multiplier;
-								lastcost = current8.baseamount;
-							}
-						}
+						cost.baseamount *= multiplier;
+						lastcost = cost.baseamount;
 					}
 				}
-				current7.BoughtMe();
 			}
+			provider.BoughtMe();
 		}
 		multiplier = 2.0;
 		// Empire prices start at double the lab chain's last price and double again for every
 		// tier.
 		basecost = lastcost * 2.0;
-		list2 = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.empire);
-		using (List<res>.Enumerator enumerator9 = list2.GetEnumerator())
+		providers = this.S.gameres.FindAll((res x) => x.myrestype == restype.provider && x.location == allplaces.empire);
+		foreach (res provider in providers)
 		{
-			while (enumerator9.MoveNext())
+			foreach (resexam cost in provider.costs)
 			{
-				res current9 = enumerator9.Current;
-				using (List<resexam>.Enumerator enumerator10 = current9.costs.GetEnumerator())
+				cost.baseamount = basecost;
+				for (int n = 0; n < provider.innertier - 1; n++)
 				{
-					while (enumerator10.MoveNext())
-					{
-						resexam current10 = enumerator10.Current;
-						current10.baseamount = basecost;
-						for (int n = 0; n < current9.innertier - 1; n++)
-						{
-							current10.baseamount *= multiplier;
-							lastcost = current10.baseamount;
-						}
-					}
+					cost.baseamount *= multiplier;
+					lastcost = cost.baseamount;
 				}
-				current9.BoughtMe();
 			}
+			provider.BoughtMe();
 		}
 	}
 	/// <summary>
@@ -1560,13 +1520,9 @@ public class maingame : MonoBehaviour
 		this.upgradesthisarea = this.S.allupgrades.FindAll((upgrade x) => x.affectsarea == this.curarea || x.affectsarea == allplaces.everything);
 		if (freshopen)
 		{
-			using (List<upgrade>.Enumerator enumerator = this.upgradesthisarea.GetEnumerator())
+			foreach (upgrade current in this.upgradesthisarea)
 			{
-				while (enumerator.MoveNext())
-				{
-					upgrade current = enumerator.Current;
-					current.BoughtMe();
-				}
+				current.BoughtMe();
 			}
 		}
 		for (int i = 0; i < 12; i++)
@@ -2719,12 +2675,12 @@ public class maingame : MonoBehaviour
 	public double GetRest(allplaces tar)
 	{
 		double total = 0.0;
-		List<res> list = this.S.gameres.FindAll((res x) => x.location == tar && x.myrestype == restype.resource);
-		for (int i = 0; i < list.Count; i++)
+		List<res> resources = this.S.gameres.FindAll((res x) => x.location == tar && x.myrestype == restype.resource);
+		for (int i = 0; i < resources.Count; i++)
 		{
-			total += list[i].totalearned;
+			total += resources[i].totalearned;
 		}
-		List<reward> list2 = this.S.allreward.FindAll((reward x) => x.rewardtype_ == rewardtype.soldoffbonus && x.isearned);
+		List<reward> bonuses = this.S.allreward.FindAll((reward x) => x.rewardtype_ == rewardtype.soldoffbonus && x.isearned);
 		// The payout grows with the square root of everything the area earned. Worked example:
 		// 1,500,000 earned gives 200 × √1 = 200 credits, and 375,000 earned gives 200 × √0.25 =
 		// 100.
@@ -2732,7 +2688,7 @@ public class maingame : MonoBehaviour
 		// Each earned sell-off bonus reward multiplies the payout once more, so the bonuses
 		// compound rather than add. With two such rewards and a selloffbonus of 0.1, the payout
 		// is scaled by 1.1 × 1.1 = 1.21.
-		for (int j = 0; j < list2.Count; j++)
+		for (int j = 0; j < bonuses.Count; j++)
 		{
 			payout *= 1.0 + values.selloffbonus;
 		}
@@ -2751,38 +2707,30 @@ public class maingame : MonoBehaviour
 		res.amount += rest;
 		// Every resource and provider tied to the area is zeroed, including totalearned. That
 		// resets GetRest for this area to 0, so the same earnings cannot be sold twice.
-		List<res> list = this.S.gameres.FindAll((res x) => x.location == tar);
-		using (List<res>.Enumerator enumerator = list.GetEnumerator())
+		List<res> resources = this.S.gameres.FindAll((res x) => x.location == tar);
+		foreach (res current in resources)
 		{
-			while (enumerator.MoveNext())
-			{
-				res current = enumerator.Current;
-				current.amount = 0.0;
-				// lasttickadded is also cleared here. The focus and load paths replay it through
-				// Tick(lasttickadded), and clearing it stops a sold area from getting back its old
-				// per-second income there.
-				current.totalearned = 0.0;
-				current.lasttickadded = 0.0;
-				current.lastbonusfound = 0;
-				current.bonustier = 0;
-				current.UpdateBonus();
-				current.Tick(0.0);
-				current.BoughtMe();
-			}
+			current.amount = 0.0;
+			// lasttickadded is also cleared here. The focus and load paths replay it through
+			// Tick(lasttickadded), and clearing it stops a sold area from getting back its old
+			// per-second income there.
+			current.totalearned = 0.0;
+			current.lasttickadded = 0.0;
+			current.lastbonusfound = 0;
+			current.bonustier = 0;
+			current.UpdateBonus();
+			current.Tick(0.0);
+			current.BoughtMe();
 		}
 		this.UpdateResourceCount(false);
 		// Only upgrades that target a specific resource in this area are reset. Area buffs keep
 		// affectsresource unassigned, and so do upgrades marked everything, so both survive a
 		// sale.
-		List<upgrade> list2 = this.S.allupgrades.FindAll((upgrade x) => x.affectsarea == tar && x.affectsresource != allres.unassigned);
-		using (List<upgrade>.Enumerator enumerator2 = list2.GetEnumerator())
+		List<upgrade> upgrades = this.S.allupgrades.FindAll((upgrade x) => x.affectsarea == tar && x.affectsresource != allres.unassigned);
+		foreach (upgrade current in upgrades)
 		{
-			while (enumerator2.MoveNext())
-			{
-				upgrade current2 = enumerator2.Current;
-				current2.curlevel = 0;
-				current2.BoughtMe();
-			}
+			current.curlevel = 0;
+			current.BoughtMe();
 		}
 		// Selling the workshop hands back one coil so the player is never left with nothing to
 		// restart production.
@@ -2880,15 +2828,11 @@ public class maingame : MonoBehaviour
 			res.amount = 0.0;
 		}
 		double totalSeconds = (double)(this.advskip[id] * 3600);
-		using (List<res>.Enumerator enumerator = this.S.gameres.GetEnumerator())
+		foreach (res current in this.S.gameres)
 		{
-			while (enumerator.MoveNext())
+			if (current.myrestype == restype.resource)
 			{
-				res current = enumerator.Current;
-				if (current.myrestype == restype.resource)
-				{
-					current.LongTick(totalSeconds);
-				}
+				current.LongTick(totalSeconds);
 			}
 		}
 		this.UpdateResourceCount(true);
@@ -3451,13 +3395,13 @@ public class maingame : MonoBehaviour
 		}
 		// Purchase amounts and costs depend on the newly loaded counts and levels, so they are
 		// rebuilt before the menus are redrawn.
-		foreach (res current2 in this.S.gameres)
+		foreach (res current in this.S.gameres)
 		{
-			current2.BoughtMe();
+			current.BoughtMe();
 		}
-		foreach (upgrade current3 in this.S.allupgrades)
+		foreach (upgrade current in this.S.allupgrades)
 		{
-			current3.BoughtMe();
+			current.BoughtMe();
 		}
 		this.SetBasic();
 		// A load always lands on the workshop shop view, whatever menu was open.
