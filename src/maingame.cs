@@ -82,18 +82,8 @@ public class maingame : MonoBehaviour
 	public maingame()
 	{
 		this.menubeforereset = -1;
-		List<int> list = new List<int>();
-		list.Add(7);
-		list.Add(12);
-		list.Add(22);
-		list.Add(42);
-		this.advcosts = list;
-		list = new List<int>();
-		list.Add(1);
-		list.Add(2);
-		list.Add(4);
-		list.Add(8);
-		this.advskip = list;
+		this.advcosts = new List<int> { 7, 12, 22, 42 };
+		this.advskip = new List<int> { 1, 2, 4, 8 };
 		// The ad network reports events as strings. Only failure and a completed rewarded view
 		// change game state, and both go through values.mm because this listener has no reference
 		// to the instance.
@@ -233,7 +223,7 @@ public class maingame : MonoBehaviour
 		{
 			if (i % 2 == 0)
 			{
-				this.workshopcon.AddMove("white", 0f, (float)(posy - 14), "bg" + i, 1f, 0.1f, 1400f, 150f);
+				this.workshopcon.AddMove("white", 0f, posy - 14, "bg" + i, 1f, 0.1f, 1400f, 150f);
 				this.workshopcon.AddMoveC(this.notblack2);
 			}
 			this.workshopcon.AddBut("5side", posx + 4, posy - 15, 0, "buy" + i, true, 0.525f, -1, -1);
@@ -243,7 +233,7 @@ public class maingame : MonoBehaviour
 			this.workshopcon.AddMove(this.resthisarea[i].Text, "font", this.lessyellow, posx + 50, posy + 15, "buytext" + i, 0.35f, FLabelAlignment.Left);
 			// Every text in this file is added twice at the same spot, once with "fonto" and once
 			// with "font". Any text change must update both names, or the two layers disagree.
-			this.workshopcon.AddMove("bonusstar", 250f, (float)(posy + 42), "star" + i, 0.2f, 1f, 0f, 0f);
+			this.workshopcon.AddMove("bonusstar", 250f, posy + 42, "star" + i, 0.2f, 1f, 0f, 0f);
 			this.workshopcon.AddMove("bonustext", "fonto", this.purple, 275, posy + 42, "bonustexto" + i, 0.325f, FLabelAlignment.Left);
 			this.workshopcon.AddMove("bonustexto", "font", this.purple, 275, posy + 42, "bonustext" + i, 0.325f, FLabelAlignment.Left);
 			this.workshopcon.HideM("star" + i);
@@ -259,7 +249,7 @@ public class maingame : MonoBehaviour
 			{
 				this.workshopcon.AddMove(" x", "fonto", this.notwhite, posx + 160 + j * 500, posy - 11, "givestx" + i + "_" + j, 0.35f, FLabelAlignment.Left);
 				this.workshopcon.AddMove(" x", "font", this.notwhite, posx + 160 + j * 500, posy - 11, "givest" + i + "_" + j, 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove("rivet", (float)(posx + 141 + j * 500), (float)(posy - 11), "give" + i + "_" + j, 0.24f, 1f, 0f, 0f);
+				this.workshopcon.AddMove("rivet", posx + 141 + j * 500, posy - 11, "give" + i + "_" + j, 0.24f, 1f, 0f, 0f);
 			}
 			this.workshopcon.AddMove("Costs: ", "fonto", this.lessred, posx + 50, posy - 40, "costtitlex" + i, 0.35f, FLabelAlignment.Left);
 			this.workshopcon.AddMove("Costs: ", "font", this.lessred, posx + 50, posy - 40, "costtitle" + i, 0.35f, FLabelAlignment.Left);
@@ -267,13 +257,13 @@ public class maingame : MonoBehaviour
 			{
 				this.workshopcon.AddMove(" x(x)", "fonto", this.notwhite, posx + 160 + k * 550, posy - 40, "costtx" + i + "_" + k, 0.35f, FLabelAlignment.Left);
 				this.workshopcon.AddMove(" x (x)", "font", this.notwhite, posx + 160 + k * 550, posy - 40, "costt" + i + "_" + k, 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove("rivet", (float)(posx + 141 + k * 550), (float)(posy - 40), "cost" + i + "_" + k, 0.24f, 1f, 0f, 0f);
+				this.workshopcon.AddMove("rivet", posx + 141 + k * 550, posy - 40, "cost" + i + "_" + k, 0.24f, 1f, 0f, 0f);
 			}
 			for (int l = 2; l < 4; l++)
 			{
 				this.workshopcon.AddMove(" x (x)", "fonto", this.notwhite, posx + 160 + (l - 2) * 550, posy - 71, "costtx" + i + "_" + l, 0.35f, FLabelAlignment.Left);
 				this.workshopcon.AddMove(" x(x)", "font", this.notwhite, posx + 160 + (l - 2) * 550, posy - 71, "costt" + i + "_" + l, 0.35f, FLabelAlignment.Left);
-				this.workshopcon.AddMove("rivet", (float)(posx + 141 + (l - 2) * 550), (float)(posy - 71), "cost" + i + "_" + l, 0.24f, 1f, 0f, 0f);
+				this.workshopcon.AddMove("rivet", posx + 141 + (l - 2) * 550, posy - 71, "cost" + i + "_" + l, 0.24f, 1f, 0f, 0f);
 			}
 			posy -= 150;
 		}
@@ -289,7 +279,7 @@ public class maingame : MonoBehaviour
 		{
 			if (m % 2 != 0)
 			{
-				this.upgradecon.AddMove("white", 0f, (float)posy, "bg" + m, 1f, 0.1f, 1400f, 97f);
+				this.upgradecon.AddMove("white", 0f, posy, "bg" + m, 1f, 0.1f, 1400f, 97f);
 				this.upgradecon.AddMoveC(this.notblack2);
 			}
 			this.upgradecon.AddBut("3side", posx + 4, posy, 0, "buy" + m, true, 0.525f, -1, -1);
@@ -306,23 +296,23 @@ public class maingame : MonoBehaviour
 			{
 				this.upgradecon.AddMove(" x", "fonto", this.notwhite, posx + 165 + n * 500, posy - 27, "costtx" + m + "_" + n, 0.35f, FLabelAlignment.Left);
 				this.upgradecon.AddMove(" x", "font", this.notwhite, posx + 165 + n * 500, posy - 27, "costt" + m + "_" + n, 0.35f, FLabelAlignment.Left);
-				this.upgradecon.AddMove("rivet", (float)(posx + 145 + n * 500), (float)(posy - 27), "cost" + m + "_" + n, 0.23f, 1f, 0f, 0f);
+				this.upgradecon.AddMove("rivet", posx + 145 + n * 500, posy - 27, "cost" + m + "_" + n, 0.23f, 1f, 0f, 0f);
 			}
 			posy -= 95;
 		}
 		this.rcountcon = new FCon(true);
 		int bary = 255;
-		this.rcountcon.AddMove("white", 0f, (float)(bary - 20), "mid", 1f, 1f, 1400f, 88f);
+		this.rcountcon.AddMove("white", 0f, bary - 20, "mid", 1f, 1f, 1400f, 88f);
 		this.rcountcon.AddMoveC(this.bgcolorone);
-		this.rcountcon.AddMove("divbar", 0f, (float)(bary + 24), "top", 1f, 1f, 1300f, 12f);
+		this.rcountcon.AddMove("divbar", 0f, bary + 24, "top", 1f, 1f, 1300f, 12f);
 		this.rcountcon.AddMoveC(this.darkishblue);
-		this.rcountcon.AddMove("divbar", 0f, (float)(bary - 64), "top", 1f, 1f, 1300f, 12f);
+		this.rcountcon.AddMove("divbar", 0f, bary - 64, "top", 1f, 1f, 1300f, 12f);
 		this.rcountcon.AddMoveC(this.darkishblue);
 		posx = -615;
 		posy = bary;
 		for (int slot = 0; slot < 6; slot++)
 		{
-			this.rcountcon.AddMove("rivet", (float)posx, (float)posy, "res" + slot, 0.262f, 1f, 0f, 0f);
+			this.rcountcon.AddMove("rivet", posx, posy, "res" + slot, 0.262f, 1f, 0f, 0f);
 			this.rcountcon.AddMove("Resource zzzzzzzz", "fonto", this.notwhite, posx + 20, posy, "resnbg" + slot, 0.325f, FLabelAlignment.Left);
 			this.rcountcon.AddMove("Resource zzzzzzzz", "font", this.notwhite, posx + 20, posy, "resn" + slot, 0.325f, FLabelAlignment.Left);
 			posx += 430;
@@ -377,7 +367,7 @@ public class maingame : MonoBehaviour
 		posx = 0;
 		posy = 160;
 		this.rewardcon = new FCon(true);
-		this.rewardcon.AddMove("white", 0f, (float)posy, "bg-1", 1f, 0.1f, 1400f, 75f);
+		this.rewardcon.AddMove("white", 0f, posy, "bg-1", 1f, 0.1f, 1400f, 75f);
 		this.rewardcon.AddMoveC(this.notblack2);
 		this.rewardcon.AddMove("Rewards Earned: " + this.S.allreward.Count + " / " + this.S.allreward.Count, "fonto", Color.white, posx, posy, "count", 0.5f, FLabelAlignment.Center);
 		this.rewardcon.AddMove("Rewards Earned: " + this.S.allreward.Count + " / " + this.S.allreward.Count, "font", Color.white, posx, posy, "counto", 0.5f, FLabelAlignment.Center);
@@ -386,7 +376,7 @@ public class maingame : MonoBehaviour
 		{
 			if (rewardindex % 2 != 0)
 			{
-				this.rewardcon.AddMove("white", 0f, (float)posy, "bg" + rewardindex, 1f, 0.1f, 1400f, 75f);
+				this.rewardcon.AddMove("white", 0f, posy, "bg" + rewardindex, 1f, 0.1f, 1400f, 75f);
 				this.rewardcon.AddMoveC(this.notblack2);
 			}
 			this.rewardcon.AddMove(this.S.allreward[rewardindex].name, "fonto", Color.white, posx, posy + 14, "buynameo" + rewardindex, 0.4f, FLabelAlignment.Center);
@@ -403,7 +393,7 @@ public class maingame : MonoBehaviour
 		{
 			if (row % 2 != 0)
 			{
-				this.systemcon.AddMove("white", 0f, (float)posy, "bg" + row, 1f, 0.1f, 1400f, 125f);
+				this.systemcon.AddMove("white", 0f, posy, "bg" + row, 1f, 0.1f, 1400f, 125f);
 				this.systemcon.AddMoveC(this.notblack2);
 			}
 			posy -= 125;
@@ -674,7 +664,7 @@ public class maingame : MonoBehaviour
 						Time.timeScale = 1f;
 						if (Application.platform == RuntimePlatform.WebGLPlayer)
 						{
-							Application.ExternalCall("DeleteSave", new object[0]);
+							Application.ExternalCall("DeleteSave");
 						}
 						else
 						{
@@ -712,10 +702,8 @@ public class maingame : MonoBehaviour
 					}
 					if (Input.touchCount > 0)
 					{
-						Touch[] touches = Input.touches;
-						for (int i = 0; i < touches.Length; i++)
+						foreach (Touch touch in Input.touches)
 						{
-							Touch touch = touches[i];
 							switch (touch.phase)
 							{
 							case TouchPhase.Began:
@@ -999,7 +987,7 @@ public class maingame : MonoBehaviour
 								this.resthisarea[j].amount += this.resthisarea[j].tobuy;
 								for (int k = 0; k < this.resthisarea[j].costs.Count; k++)
 								{
-									res res = this.S.gameres.Find((res xxxx) => xxxx.mytype == this.resthisarea[j].costs[k].mres);
+									res res = this.S.gameres.Find((res x) => x.mytype == this.resthisarea[j].costs[k].mres);
 									res.amount -= this.resthisarea[j].costs[k].amount;
 								}
 								// UpdateBonus reports a newly reached bonus tier, which triggers
@@ -1240,8 +1228,8 @@ public class maingame : MonoBehaviour
 		// PlayerPrefs. The page is expected to call back into LoadText.
 		if (Application.platform == RuntimePlatform.WebGLPlayer)
 		{
-			Application.ExternalCall("startkong", new object[0]);
-			Application.ExternalCall("GetHTML", new object[0]);
+			Application.ExternalCall("startkong");
+			Application.ExternalCall("GetHTML");
 		}
 		else
 		{
@@ -1268,8 +1256,8 @@ public class maingame : MonoBehaviour
 						// The countdown is measured in loop passes of one second, so advbonushour
 						// × 3600 equals that many hours.
 						this.S.advcountdown = values.advbonushour * 3600;
-						res tar = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-						tar.amount += 1.0;
+						res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+						acredits.amount += 1.0;
 						if (this.menulayer == 6)
 						{
 							this.openadv();
@@ -1295,7 +1283,6 @@ public class maingame : MonoBehaviour
 	{
 		double globalmult = 1.0;
 		double rewardmult = 1.0;
-		upgrade upgrade;
 		int curlevel = this.S.allupgrades.Find((upgrade xx) => xx.mytype == upgradetype.globaloutput).curlevel;
 		// Global output is additive per level. Level 3 with globablbuffs 0.05 gives a multiplier
 		// of 1.15, not 1.05³.
@@ -1304,8 +1291,8 @@ public class maingame : MonoBehaviour
 			globalmult += values.globablbuffs;
 		}
 		// Every earned reward adds rewardbuufs to the multiplier, whatever that reward is for.
-		curlevel = this.S.allreward.FindAll((reward x) => x.isearned).Count;
-		for (int j = 0; j < curlevel; j++)
+		int earnedcount = this.S.allreward.FindAll((reward x) => x.isearned).Count;
+		for (int j = 0; j < earnedcount; j++)
 		{
 			rewardmult += values.rewardbuufs;
 		}
@@ -1321,11 +1308,10 @@ public class maingame : MonoBehaviour
 						double output = this.S.gameres[k].amount;
 						// The per-resource upgrade is looked up with gives[0] and reused for every
 						// entry in gives, so all of a provider's outputs share one upgrade level.
-						upgrade = this.S.allupgrades.Find((upgrade xx) => xx.affectsresource == this.S.gameres[k].gives[0].mres && xx.mytype == upgradetype.normal);
-						curlevel = upgrade.curlevel;
-						output *= 1.0 + (double)curlevel * values.singlebuffs;
+						curlevel = this.S.allupgrades.Find((upgrade xx) => xx.affectsresource == this.S.gameres[k].gives[0].mres && xx.mytype == upgradetype.normal).curlevel;
+						output *= 1.0 + curlevel * values.singlebuffs;
 						curlevel = this.S.allupgrades.Find((upgrade xx) => xx.affectsarea == this.S.gameres[k].location && xx.mytype == upgradetype.areabuff).curlevel;
-						output *= 1.0 + (double)curlevel * values.areabuffs;
+						output *= 1.0 + curlevel * values.areabuffs;
 						output *= globalmult;
 						output *= rewardmult;
 						if (this.S.gameres[k].bonustier > 0)
@@ -1366,20 +1352,20 @@ public class maingame : MonoBehaviour
 	/// </summary>
 	private void UpdateResourceCount(bool anddisplay = false)
 	{
-		List<res> list = this.S.gameres.FindAll((res x) => x.location == this.curarea && x.myrestype == restype.resource);
+		List<res> resources = this.S.gameres.FindAll((res x) => x.location == this.curarea && x.myrestype == restype.resource);
 		for (int i = 0; i < 6; i++)
 		{
-			if (anddisplay && i < list.Count)
+			if (anddisplay && i < resources.Count)
 			{
-				list[i].UpdateCount();
+				resources[i].UpdateCount();
 			}
-			if (i < list.Count)
+			if (i < resources.Count)
 			{
-				if (list[i].isshown)
+				if (resources[i].isshown)
 				{
-					this.rcountcon.SetMoveText("resn" + i, list[i].DisplayText, true);
-					this.rcountcon.SetMoveText("resnbg" + i, list[i].DisplayText, true);
-					this.rcountcon.setMpicture("res" + i, list[i].graphicname, true);
+					this.rcountcon.SetMoveText("resn" + i, resources[i].DisplayText, true);
+					this.rcountcon.SetMoveText("resnbg" + i, resources[i].DisplayText, true);
+					this.rcountcon.setMpicture("res" + i, resources[i].graphicname, true);
 				}
 				else
 				{
@@ -1483,10 +1469,10 @@ public class maingame : MonoBehaviour
 				}
 				for (int ci = 0; ci < this.resthisarea[n].costs.Count; ci++)
 				{
-					res res2 = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[n].costs[ci].mres);
-					this.workshopcon.SetMoveText("costtx" + n + "_" + ci, res2.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(res2.amount) + ")", false);
-					this.workshopcon.SetMoveText("costt" + n + "_" + ci, res2.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(res2.amount) + ")", false);
-					if (res2.amount < this.resthisarea[n].costs[ci].amount)
+					res costres = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[n].costs[ci].mres);
+					this.workshopcon.SetMoveText("costtx" + n + "_" + ci, costres.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(costres.amount) + ")", false);
+					this.workshopcon.SetMoveText("costt" + n + "_" + ci, costres.GetRealName + " - " + values.pn(this.resthisarea[n].costs[ci].amount) + " (" + values.pn(costres.amount) + ")", false);
+					if (costres.amount < this.resthisarea[n].costs[ci].amount)
 					{
 						this.workshopcon.setMcolor("costtx" + n + "_" + ci, this.secondgray);
 						this.workshopcon.setMcolor("costt" + n + "_" + ci, this.secondgray);
@@ -1546,8 +1532,8 @@ public class maingame : MonoBehaviour
 					{
 						if (j < this.upgradesthisarea[i].costs.Count)
 						{
-							res res2 = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].costs[j].mres);
-							this.upgradecon.ShowM("costtx" + i + "_" + j, null, res2.graphicname);
+							res costres = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].costs[j].mres);
+							this.upgradecon.ShowM("costtx" + i + "_" + j, null, costres.graphicname);
 							this.upgradecon.ShowM("costt" + i + "_" + j, null, null);
 							this.upgradecon.ShowM("cost" + i + "_" + j, null, null);
 						}
@@ -1583,10 +1569,10 @@ public class maingame : MonoBehaviour
 					{
 						if (l < this.upgradesthisarea[k].costs.Count)
 						{
-							res res3 = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[k].costs[l].mres);
-							this.upgradecon.SetMoveText("costtx" + k + "_" + l, res3.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(res3.amount) + ")", false);
-							this.upgradecon.SetMoveText("costt" + k + "_" + l, res3.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(res3.amount) + ")", false);
-							if (res3.amount < this.upgradesthisarea[k].costs[l].amount)
+							res costres = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[k].costs[l].mres);
+							this.upgradecon.SetMoveText("costtx" + k + "_" + l, costres.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(costres.amount) + ")", false);
+							this.upgradecon.SetMoveText("costt" + k + "_" + l, costres.GetRealName + " - " + values.pn(this.upgradesthisarea[k].costs[l].amount) + " (" + values.pn(costres.amount) + ")", false);
+							if (costres.amount < this.upgradesthisarea[k].costs[l].amount)
 							{
 								this.upgradecon.setMcolor("costtx" + k + "_" + l, this.lightgray);
 								this.upgradecon.setMcolor("costt" + k + "_" + l, this.lightgray);
@@ -1618,10 +1604,7 @@ public class maingame : MonoBehaviour
 		string text = this.SaveString();
 		if (Application.platform == RuntimePlatform.WebGLPlayer)
 		{
-			Application.ExternalCall("SaveHTML", new object[]
-			{
-				text
-			});
+			Application.ExternalCall("SaveHTML", text);
 		}
 		else
 		{
@@ -2095,10 +2078,10 @@ public class maingame : MonoBehaviour
 				{
 					if (k < this.resthisarea[i].costs.Count)
 					{
-						res res2 = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].costs[k].mres);
-						this.workshopcon.SetMoveText("costtx" + i + "_" + k, res2.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(res2.amount) + ")", this.resthisarea[i].isshown);
-						this.workshopcon.SetMoveText("costt" + i + "_" + k, res2.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(res2.amount) + ")", this.resthisarea[i].isshown);
-						this.workshopcon.setMpicture("cost" + i + "_" + k, res2.graphicname, this.resthisarea[i].isshown);
+						res costres = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].costs[k].mres);
+						this.workshopcon.SetMoveText("costtx" + i + "_" + k, costres.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(costres.amount) + ")", this.resthisarea[i].isshown);
+						this.workshopcon.SetMoveText("costt" + i + "_" + k, costres.GetRealName + " x" + values.pn(this.resthisarea[i].costs[k].amount) + " (" + values.pn(costres.amount) + ")", this.resthisarea[i].isshown);
+						this.workshopcon.setMpicture("cost" + i + "_" + k, costres.graphicname, this.resthisarea[i].isshown);
 					}
 					else
 					{
@@ -2204,8 +2187,8 @@ public class maingame : MonoBehaviour
 		}
 		// This description is set here on every area switch rather than kept in the resource's own
 		// data.
-		res res3 = this.S.gameres.Find((res x) => x.mytype == allres.esl);
-		res3.Text = "Earth and Science combine their powers to form one of the greatest laboratories ever seen.";
+		res esl = this.S.gameres.Find((res x) => x.mytype == allres.esl);
+		esl.Text = "Earth and Science combine their powers to form one of the greatest laboratories ever seen.";
 		this.scrollcon.TurnOnB("scrolldown");
 	}
 	/// <summary>
@@ -2230,9 +2213,9 @@ public class maingame : MonoBehaviour
 		}
 		if (!this.S.scrollwarning && !this.tutorialcon.isvisible)
 		{
-			res res = this.S.gameres.Find((res x) => x.mytype == allres.spanner);
-			res res2 = this.S.gameres.Find((res x) => x.mytype == allres.zapper);
-			if (res.amount > 0.0 || res2.amount > 0.0)
+			res spanner = this.S.gameres.Find((res x) => x.mytype == allres.spanner);
+			res zapper = this.S.gameres.Find((res x) => x.mytype == allres.zapper);
+			if (spanner.amount > 0.0 || zapper.amount > 0.0)
 			{
 				this.S.scrollwarning = true;
 				this.OpenHelp(4);
@@ -2249,11 +2232,11 @@ public class maingame : MonoBehaviour
 		}
 		if (!this.S.creditsunlocked)
 		{
-			res res3 = this.S.gameres.Find((res x) => x.mytype == allres.toaster);
-			res res4 = this.S.gameres.Find((res x) => x.mytype == allres.light);
+			res toaster = this.S.gameres.Find((res x) => x.mytype == allres.toaster);
+			res light = this.S.gameres.Find((res x) => x.mytype == allres.light);
 			// Credits open when either a toaster or a light is owned. A. Credits need both, and
 			// they come with a free grant equal to the cheapest time skip, advcosts[0] = 7.
-			if ((res3.amount > 0.5 || res4.amount > 0.5) && !this.tutorialcon.isvisible)
+			if ((toaster.amount > 0.5 || light.amount > 0.5) && !this.tutorialcon.isvisible)
 			{
 				this.S.creditsunlocked = true;
 				this.uppercon.TurnOnB("areac");
@@ -2270,15 +2253,15 @@ public class maingame : MonoBehaviour
 		}
 		if (!this.S.acreditsunlocked)
 		{
-			res res5 = this.S.gameres.Find((res x) => x.mytype == allres.toaster);
-			res res6 = this.S.gameres.Find((res x) => x.mytype == allres.light);
-			if (res5.amount > 0.5 && res6.amount > 0.5 && !this.tutorialcon.isvisible)
+			res toaster = this.S.gameres.Find((res x) => x.mytype == allres.toaster);
+			res light = this.S.gameres.Find((res x) => x.mytype == allres.light);
+			if (toaster.amount > 0.5 && light.amount > 0.5 && !this.tutorialcon.isvisible)
 			{
 				this.S.acreditsunlocked = true;
 				this.uppercon.TurnOnB("areaac");
 				this.OpenHelp(6);
-				res res7 = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-				res7.amount += (double)this.advcosts[0];
+				res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+				acredits.amount += this.advcosts[0];
 			}
 			else
 			{
@@ -2294,8 +2277,8 @@ public class maingame : MonoBehaviour
 		// the negotiator, borad, basa and deeplens opens the empire (4).
 		if (this.S.areaunlocked == 0 && !this.tutorialcon.isvisible)
 		{
-			res res8 = this.S.gameres.Find((res x) => x.mytype == allres.bigmama);
-			if (res8.amount > 0.0)
+			res bigmama = this.S.gameres.Find((res x) => x.mytype == allres.bigmama);
+			if (bigmama.amount > 0.0)
 			{
 				this.S.areaunlocked = 1;
 				this.OpenHelp(7);
@@ -2311,9 +2294,9 @@ public class maingame : MonoBehaviour
 		}
 		if (this.S.areaunlocked == 1 && !this.tutorialcon.isvisible)
 		{
-			res res9 = this.S.gameres.Find((res x) => x.mytype == allres.mplant);
-			res res10 = this.S.gameres.Find((res x) => x.mytype == allres.probe);
-			if (res9.amount > 0.0 && res10.amount > 0.0)
+			res mplant = this.S.gameres.Find((res x) => x.mytype == allres.mplant);
+			res probe = this.S.gameres.Find((res x) => x.mytype == allres.probe);
+			if (mplant.amount > 0.0 && probe.amount > 0.0)
 			{
 				this.S.areaunlocked = 2;
 				this.OpenHelp(8);
@@ -2340,8 +2323,8 @@ public class maingame : MonoBehaviour
 		}
 		if (this.S.areaunlocked == 2 && !this.tutorialcon.isvisible)
 		{
-			res res11 = this.S.gameres.Find((res x) => x.mytype == allres.advstation);
-			if (res11.amount > 0.0)
+			res advstation = this.S.gameres.Find((res x) => x.mytype == allres.advstation);
+			if (advstation.amount > 0.0)
 			{
 				this.S.areaunlocked = 3;
 				this.OpenHelp(9);
@@ -2371,11 +2354,11 @@ public class maingame : MonoBehaviour
 		}
 		if (this.S.areaunlocked == 3 && !this.tutorialcon.isvisible)
 		{
-			res res12 = this.S.gameres.Find((res x) => x.mytype == allres.negotiator);
-			res res13 = this.S.gameres.Find((res x) => x.mytype == allres.borad);
-			res res14 = this.S.gameres.Find((res x) => x.mytype == allres.basa);
-			res res15 = this.S.gameres.Find((res x) => x.mytype == allres.deeplens);
-			if (res12.amount > 0.0 && res13.amount > 0.0 && res14.amount > 0.0 && res15.amount > 0.0)
+			res negotiator = this.S.gameres.Find((res x) => x.mytype == allres.negotiator);
+			res borad = this.S.gameres.Find((res x) => x.mytype == allres.borad);
+			res basa = this.S.gameres.Find((res x) => x.mytype == allres.basa);
+			res deeplens = this.S.gameres.Find((res x) => x.mytype == allres.deeplens);
+			if (negotiator.amount > 0.0 && borad.amount > 0.0 && basa.amount > 0.0 && deeplens.amount > 0.0)
 			{
 				this.S.areaunlocked = 4;
 				this.OpenHelp(11);
@@ -2761,16 +2744,16 @@ public class maingame : MonoBehaviour
 			{
 				earned++;
 				this.S.advearned++;
-				this.S.ctoacd = values.advbase * Math.Pow(values.advscale, (double)this.S.advearned);
+				this.S.ctoacd = values.advbase * Math.Pow(values.advscale, this.S.advearned);
 			}
 		}
 		// Earning any Advanced Credit through a sale also unlocks the A. Credits menu. That makes
 		// the sale path a second way to unlock it, besides owning both a toaster and a light.
 		if (earned > 0)
 		{
-			res res2 = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-			res2.isshown = true;
-			res2.amount += (double)earned;
+			res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+			acredits.isshown = true;
+			acredits.amount += earned;
 			this.popupcon.AddPop("+" + earned, "fonto", this.lessgreen, 385, 160, 90, 0.7f, false, false, false, 0.5f, FLabelAlignment.Left);
 			this.popupcon.AddPop("+" + earned, "font", this.lessgreen, 385, 160, 90, 0.7f, false, false, false, 0.5f, FLabelAlignment.Left);
 			this.popupcon.AddPopImg("acredit", Color.white, 345, 160, 90, 0.2f, false, false, 0.5f);
@@ -2803,7 +2786,7 @@ public class maingame : MonoBehaviour
 		this.acreditcon.SetMoveText("counto", values.pn(res.amount), false);
 		for (int i = 0; i < 4; i++)
 		{
-			if (res.amount >= (double)this.advcosts[i])
+			if (res.amount >= this.advcosts[i])
 			{
 				this.acreditcon.TurnOnB("buy" + i);
 			}
@@ -2822,12 +2805,12 @@ public class maingame : MonoBehaviour
 	private void useadv(int id)
 	{
 		res res = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-		res.amount -= (double)this.advcosts[id];
+		res.amount -= this.advcosts[id];
 		if (res.amount < 0.0)
 		{
 			res.amount = 0.0;
 		}
-		double totalSeconds = (double)(this.advskip[id] * 3600);
+		double totalSeconds = this.advskip[id] * 3600;
 		foreach (res current in this.S.gameres)
 		{
 			if (current.myrestype == restype.resource)
@@ -2987,13 +2970,13 @@ public class maingame : MonoBehaviour
 		}
 		// Wrapped at 55 characters into at most five lines. Text beyond the fifth line is not
 		// shown.
-		List<string> list = miscfunctions.WordWrap(text, 55);
+		List<string> lines = miscfunctions.WordWrap(text, 55);
 		for (int i = 0; i < 5; i++)
 		{
-			if (i < list.Count)
+			if (i < lines.Count)
 			{
-				this.tutorialcon.SetMoveText("line" + i, list[i], false);
-				this.tutorialcon.SetMoveText("line" + i + "o", list[i], false);
+				this.tutorialcon.SetMoveText("line" + i, lines[i], false);
+				this.tutorialcon.SetMoveText("line" + i + "o", lines[i], false);
 			}
 			else
 			{
@@ -3142,12 +3125,12 @@ public class maingame : MonoBehaviour
 		text = text + " firstadvbonus^" + this.S.firstadvbonus;
 		text = text + " advcountdown^" + this.S.advcountdown;
 		// Every help id already shown is stored so a reload never repeats a tutorial message.
-		string str = " help^";
+		string helps = " help^";
 		for (int i = 0; i < this.S.helpdisplayed.Count; i++)
 		{
-			str = str + "!" + this.S.helpdisplayed[i];
+			helps = helps + "!" + this.S.helpdisplayed[i];
 		}
-		text += str;
+		text += helps;
 		for (int j = 0; j < this.S.allreward.Count; j++)
 		{
 			text = text + " reward^" + this.S.allreward[j].name.Replace(" ", "_") + "!" + this.S.allreward[j].isearned;
@@ -3191,17 +3174,17 @@ public class maingame : MonoBehaviour
 			this.popupcon.AddPop("Invalid Data", "font", Color.red, 0, -350, 60, 0.55f, false, false, false, 0.3f, FLabelAlignment.Center);
 			return;
 		}
-		// An empty separator array makes Split break on any whitespace. That is why the saver
+		// Split with no separators breaks on any whitespace. That is why the saver
 		// turns spaces inside names and dates into underscores, and why values themselves must
 		// never contain spaces.
-		string[] entries = text.Split(new char[0]);
+		string[] entries = text.Split();
 		bool versionfound = false;
 		foreach (string entry in entries)
 		{
 			if (entry.Contains("savever"))
 			{
 				string spaced = entry.Replace("^", " ");
-				string[] versionparts = spaced.Split(new char[0]);
+				string[] versionparts = spaced.Split();
 				// Any token that merely contains "savever" decides the version, so this scan stops
 				// at the first match.
 				int version = Convert.ToInt16(versionparts[1]);
@@ -3228,7 +3211,7 @@ public class maingame : MonoBehaviour
 			foreach (string entry in entries)
 			{
 				string spaced = entry.Replace("^", " ");
-				string[] pair = spaced.Split(new char[0]);
+				string[] pair = spaced.Split();
 				string key = pair[0];
 				// Unknown keys fall through and are ignored, so older saves without newer keys
 				// still load with defaults for the missing fields.
@@ -3264,13 +3247,13 @@ public class maingame : MonoBehaviour
 				case "help":
 				{
 					this.S.helpdisplayed.Clear();
-					string str = pair[1].Replace("!", " ");
-					string[] ids = str.Split(new char[0]);
+					string idtext = pair[1].Replace("!", " ");
+					string[] ids = idtext.Split();
 					for (int k = 0; k < ids.Length; k++)
 					{
 						if (ids[k].Length > 0)
 						{
-							this.S.helpdisplayed.Add((int)Convert.ToInt16(ids[k]));
+							this.S.helpdisplayed.Add(Convert.ToInt16(ids[k]));
 						}
 					}
 					break;
@@ -3301,8 +3284,8 @@ public class maingame : MonoBehaviour
 					break;
 				case "reward":
 				{
-					string str2 = pair[1].Replace("!", " ");
-					string[] rewardparts = str2.Split(new char[0]);
+					string rewardtext = pair[1].Replace("!", " ");
+					string[] rewardparts = rewardtext.Split();
 					string rewardtar = rewardparts[0].Replace("_", " ");
 					// Rewards and upgrades are matched by display name. Renaming one in code makes
 					// older saves lose that entry, because Find returns null and the catch block
@@ -3313,8 +3296,8 @@ public class maingame : MonoBehaviour
 				}
 				case "res":
 				{
-					string str3 = pair[1].Replace("!", " ");
-					string[] resparts = str3.Split(new char[0]);
+					string restext = pair[1].Replace("!", " ");
+					string[] resparts = restext.Split();
 					// Resources are matched by the enum name as ToString prints it. Renaming an
 					// allres member breaks older saves the same way.
 					res target = this.S.gameres.Find((res xx) => xx.mytype.ToString() == resparts[0]);
@@ -3329,8 +3312,8 @@ public class maingame : MonoBehaviour
 				}
 				case "upgrade":
 				{
-					string str4 = pair[1].Replace("!", " ");
-					string[] upgradeparts = str4.Split(new char[0]);
+					string upgradetext = pair[1].Replace("!", " ");
+					string[] upgradeparts = upgradetext.Split();
 					string upgradetar = upgradeparts[0].Replace("_", " ");
 					upgrade upgrade = this.S.allupgrades.Find((upgrade x) => x.name == upgradetar);
 					upgrade.curlevel = Convert.ToInt16(upgradeparts[1]);
@@ -3385,7 +3368,7 @@ public class maingame : MonoBehaviour
 					this.popupcon.AddPop("+" + granted, "font", this.lessgreen, 25, 200, 120, 0.7f, false, false, false, 0.4f, FLabelAlignment.Left);
 					this.popupcon.AddPopImg("acredit", Color.white, -20, 200, 120, 0.2f, false, false, 0.4f);
 					res res = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-					res.amount += (double)granted;
+					res.amount += granted;
 				}
 			}
 		}
@@ -3417,10 +3400,7 @@ public class maingame : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.WebGLPlayer)
 		{
-			Application.ExternalCall("SetExport", new object[]
-			{
-				this.SaveString()
-			});
+			Application.ExternalCall("SetExport", this.SaveString());
 			return;
 		}
 		this.SaveGame(false);
@@ -3440,7 +3420,7 @@ public class maingame : MonoBehaviour
 		this.mstate = menustate.exportopen;
 		if (Application.platform == RuntimePlatform.WebGLPlayer)
 		{
-			Application.ExternalCall("GetExport", new object[0]);
+			Application.ExternalCall("GetExport");
 		}
 		else
 		{
@@ -3454,7 +3434,7 @@ public class maingame : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.WebGLPlayer)
 		{
-			Application.ExternalCall("CloseImport", new object[0]);
+			Application.ExternalCall("CloseImport");
 		}
 		else
 		{
@@ -3473,34 +3453,5 @@ public class maingame : MonoBehaviour
 	public static string Decrypt(string encryptedText)
 	{
 		return encryptedText;
-	}
-	private static void cm(string adState, string adTag)
-	{
-		if (adState.Equals("show"))
-		{
-		}
-		if (adState.Equals("hide"))
-		{
-		}
-		if (adState.Equals("click"))
-		{
-		}
-		if (adState.Equals("failed"))
-		{
-			values.mm.AddFailed();
-		}
-		if (adState.Equals("available"))
-		{
-		}
-		if (adState.Equals("fetch_failed"))
-		{
-		}
-		if (adState.Equals("incentivized_result_complete"))
-		{
-			values.mm.AddSuccess();
-		}
-		if (adState.Equals("incentivized_result_incomplete"))
-		{
-		}
 	}
 }
