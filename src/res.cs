@@ -76,16 +76,16 @@ public class res
 		}
 		else
 		{
-			foreach (resexam cost2 in costs)
+			foreach (resexam cost in costs)
 			{
 				// Bulk price sums the next tobuy single prices without rounding, so a bulk total
 				// can differ slightly from the sum of rounded single prices.
-				double num = cost2.baseamount * Math.Pow(values.costscale, amount + 1.0);
+				double total = cost.baseamount * Math.Pow(values.costscale, amount + 1.0);
 				for (int i = 1; i < tobuy; i++)
 				{
-					num += cost2.baseamount * Math.Pow(values.costscale, amount + 1.0 + (double)i);
+					total += cost.baseamount * Math.Pow(values.costscale, amount + 1.0 + i);
 				}
-				cost2.amount = num;
+				cost.amount = total;
 			}
 		}
 		UpdateCanbuy();
@@ -119,7 +119,6 @@ public class res
 		// multiply by it while bonustier is 0.
 		if (amount < 5.0)
 		{
-			bonusamount = 1.0;
 			lastbonusfound = 0;
 			bonusamount = 0.0;
 			bonustier = 0;
@@ -131,7 +130,7 @@ public class res
 		if (lastbonusfound != bonustier)
 		{
 			lastbonusfound = bonustier;
-			bonusamount = 1.0 + values.bonustier * (double)bonustier;
+			bonusamount = 1.0 + values.bonustier * bonustier;
 			return true;
 		}
 		return false;
@@ -176,9 +175,7 @@ public class res
 		{
 			amount = 0.0;
 		}
-		res res = this;
-		string displayText = res.DisplayText;
-		res.DisplayText = displayText + " - " + values.pn(amount) + " (" + values.pn(toadd) + ")";
+		DisplayText = DisplayText + " - " + values.pn(amount) + " (" + values.pn(toadd) + ")";
 		values.mm.S.AddResProduced(toadd);
 		// Remembered so UpdateCount and LongTick can reuse the last rate without a new tick.
 		lasttickadded = toadd;
@@ -193,9 +190,7 @@ public class res
 			return;
 		}
 		isshown = true;
-		res res = this;
-		string displayText = res.DisplayText;
-		res.DisplayText = displayText + " - " + values.pn(amount) + " (" + values.pn(lasttickadded) + ")";
+		DisplayText = DisplayText + " - " + values.pn(amount) + " (" + values.pn(lasttickadded) + ")";
 	}
 
 	public void LongTick(double seconds)
@@ -204,14 +199,14 @@ public class res
 		// second passed; it multiplies that last gain by the seconds and does not round.
 		if (!(lasttickadded < 0.9) && !(seconds < 1.0))
 		{
-			double num = lasttickadded * seconds;
-			amount += num;
-			totalearned += num;
+			double gain = lasttickadded * seconds;
+			amount += gain;
+			totalearned += gain;
 			if (amount < 0.0)
 			{
 				amount = 0.0;
 			}
-			values.mm.S.AddResProduced(num);
+			values.mm.S.AddResProduced(gain);
 		}
 	}
 

@@ -122,20 +122,20 @@ public class upgrade
 			{
 				// Price for the next level, e.g. base 100 at curlevel 2 with costscale 1.25 is
 				// 100*1.25^3 = 195.3, shown as 195.
-				cost.amount = Math.Round(cost.baseamount * Math.Pow(costscale, (double)(curlevel + 1)), 0);
+				cost.amount = Math.Round(cost.baseamount * Math.Pow(costscale, curlevel + 1), 0);
 			}
 		}
 		else
 		{
-			foreach (resexam cost2 in costs)
+			foreach (resexam cost in costs)
 			{
 				// Bulk price sums the next tobuy level prices without rounding.
-				double num = cost2.baseamount * Math.Pow(costscale, (double)(curlevel + 1));
+				double total = cost.baseamount * Math.Pow(costscale, curlevel + 1);
 				for (int i = 1; i < tobuy; i++)
 				{
-					num += cost2.baseamount * Math.Pow(costscale, (double)(curlevel + 1 + i));
+					total += cost.baseamount * Math.Pow(costscale, curlevel + 1 + i);
 				}
-				cost2.amount = num;
+				cost.amount = total;
 			}
 		}
 		UpdateCanbuy();
