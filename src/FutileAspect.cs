@@ -54,32 +54,32 @@ public class FutileAspect : MonoBehaviour
 		if (EnforceAspectRatio)
 		{
 			// Width and height are measured in 4:3 units; e.g. 800x600 gives 200 and 200.
-			int num = Screen.width / 4;
-			int num2 = Screen.height / 3;
+			int widthunits = Screen.width / 4;
+			int heightunits = Screen.height / 3;
 			// Too tall: height is cut back to 4:3 for the width, never below 640x480.
-			if (num2 > num)
+			if (heightunits > widthunits)
 			{
-				int num3 = num;
-				if (num3 < 160)
+				int units = widthunits;
+				if (units < 160)
 				{
-					num3 = 160;
+					units = 160;
 				}
-				num = num3 * 4;
-				num2 = num3 * 3;
-				Screen.SetResolution(num, num2, Screen.fullScreen);
+				widthunits = units * 4;
+				heightunits = units * 3;
+				Screen.SetResolution(widthunits, heightunits, Screen.fullScreen);
 			}
 			// Too wide past 1.65 times the height units; rebuilt as 4:3 from the height, again at
 			// least 640x480.
-			if (num > num2 * 1.65)
+			if (widthunits > heightunits * 1.65)
 			{
-				int num4 = num2;
-				if (num4 < 160)
+				int units = heightunits;
+				if (units < 160)
 				{
-					num4 = 160;
+					units = 160;
 				}
-				num = num4 * 4;
-				num2 = num4 * 3;
-				Screen.SetResolution(num, num2, Screen.fullScreen);
+				widthunits = units * 4;
+				heightunits = units * 3;
+				Screen.SetResolution(widthunits, heightunits, Screen.fullScreen);
 			}
 		}
 		// The size is cached so Update reruns this only when the window changes.
