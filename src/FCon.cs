@@ -95,7 +95,7 @@ public class FCon
         {
             // A missing name throws KeyNotFoundException inside the dictionary lookup, which is
             // logged and treated as no click.
-            return uibnew[bname].GodDamnClick(ignoreselect, out didmo);
+            return uibnew[bname].checkmouse(ignoreselect, out didmo);
         }
         catch
         {
@@ -117,7 +117,7 @@ public class FCon
         bool didmo = false;
         try
         {
-            return uibnew[bname].GodDamnClick(ignoreselect, out didmo);
+            return uibnew[bname].checkmouse(ignoreselect, out didmo);
         }
         catch
         {

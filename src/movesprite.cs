@@ -26,7 +26,7 @@ public class movesprite {
     /// <summary> Delay until next virtual movement step. </summary>
     int movedelay;
     /// <summary> Used in calculation of next virtual movement step. </summary>
-    Vector2 bitchvec = new Vector2();
+    Vector2 stepvec = new Vector2();
     /// <summary> Sprite text label move target position. </summary>
     Vector2 movetargettext = new Vector2();
     /// <summary> Is this distance update quick or composite? </summary>
@@ -214,17 +214,17 @@ public class movesprite {
         }
         // Vector2.Lerp clamps the fraction to 0..1, so an overshooting movedur never carries past
         // the target.
-        bitchvec = Vector2.Lerp(movestart, movetarget, movedur);
+        stepvec = Vector2.Lerp(movestart, movetarget, movedur);
         if (hassprite) {
-            mysprite.x = (float)bitchvec.x;
-            mysprite.y = (float)bitchvec.y;
+            mysprite.x = stepvec.x;
+            mysprite.y = stepvec.y;
         }
 
         // Same for label...
         if (hastext) {
-            bitchvec = Vector2.Lerp(movestart, movetargettext, movedur);
-            mytext.x = (float)bitchvec.x;
-            mytext.y = (float)bitchvec.y;
+            stepvec = Vector2.Lerp(movestart, movetargettext, movedur);
+            mytext.x = stepvec.x;
+            mytext.y = stepvec.y;
         }
 
         // If movement is complete, flag as such.

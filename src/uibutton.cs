@@ -33,9 +33,9 @@ public class uibutton {
     /// <summary> (RULES) Button is textonly (no sprite). </summary>
     public bool textonly;
     /// <summary> Local mouse position, also used in calculation of next virtual movement step. </summary>
-    Vector2 bitchvec = new Vector2();
+    Vector2 mousepos = new Vector2();
     /// <summary> Local mouse position relative to the text label. </summary>
-    Vector2 bitchvec2 = new Vector2();
+    Vector2 textmousepos = new Vector2();
     /// <summary> (RULES) Button is hidden. </summary>
     bool ishidden;
     /// <summary> Button label is not-null. </summary>
@@ -122,8 +122,8 @@ public class uibutton {
             mreleased = false;
         }
         target.AddChild(mysprite);
-        // check uses this cached position; only GodDamnClick and the touch overload refresh it.
-        bitchvec = mysprite.GetLocalMousePosition();
+        // check uses this cached position; only checkmouse and the touch overload refresh it.
+        mousepos = mysprite.GetLocalMousePosition();
         curcx = x;
         curcy = y;
     }
@@ -260,13 +260,13 @@ public class uibutton {
         if (hastext) { mytext.isVisible = false; }
         ishidden = true;
         if (morefont.Count > 0) {
-            foreach (FLabel velhelle in morefont) {
-                velhelle.isVisible = false;
+            foreach (FLabel label in morefont) {
+                label.isVisible = false;
             }
         }
         if (moresprites.Count > 0) {
-            foreach (FSprite velhelle in moresprites) {
-                velhelle.isVisible = false;
+            foreach (FSprite sprite in moresprites) {
+                sprite.isVisible = false;
             }
         }
     }
@@ -278,24 +278,24 @@ public class uibutton {
         if (hastext) { mytext.isVisible = true; }
         ishidden = false;
         if (morefont.Count > 0) {
-            foreach (FLabel velhelle in morefont) {
-                velhelle.isVisible = true;
+            foreach (FLabel label in morefont) {
+                label.isVisible = true;
             }
         }
         if (moresprites.Count > 0) {
-            foreach (FSprite velhelle in moresprites) {
-                velhelle.isVisible = true;
+            foreach (FSprite sprite in moresprites) {
+                sprite.isVisible = true;
             }
         }
     }
 
     /// <summary> Test whether the mouse is over this button.</summary>
     public bool genmo() {
-        // A local shadows the bitchvec field, so this test leaves the cached mouse position used
+        // A local shadows the mousepos field, so this test leaves the cached mouse position used
         // by check unchanged.
-        Vector2 bitchvec = mysprite.GetLocalMousePosition();
+        Vector2 mousepos = mysprite.GetLocalMousePosition();
         if (!textonly) {
-            if (mysprite.textureRect.Contains(bitchvec)) {
+            if (mysprite.textureRect.Contains(mousepos)) {
                 return true;
             }
         }
@@ -308,7 +308,7 @@ public class uibutton {
     }
 
     /// <summary> Update mouse-over state and test whether the button is held down under the mouse.</summary>
-    public bool GodDamnClick(bool ignoreselect, out bool ismo) {
+    public bool checkmouse(bool ignoreselect, out bool ismo) {
         ismo = false;
         if (!enabled) {
             return false;
@@ -317,12 +317,12 @@ public class uibutton {
             return false;
         }
 
-        bitchvec = mysprite.GetLocalMousePosition();
+        mousepos = mysprite.GetLocalMousePosition();
         if (hastext) {
-            bitchvec2 = mytext.GetLocalMousePosition();
+            textmousepos = mytext.GetLocalMousePosition();
         }
         if (!textonly) {
-            if (mysprite.textureRect.Contains(bitchvec)) {
+            if (mysprite.textureRect.Contains(mousepos)) {
                 ismo = true; setmo();
             }
             else {
@@ -330,7 +330,7 @@ public class uibutton {
             }
         }
         else {
-            if (mytext.textRect.Contains(bitchvec2)) {
+            if (mytext.textRect.Contains(textmousepos)) {
                 ismo = true; setmo();
             }
             else {
@@ -370,9 +370,9 @@ public class uibutton {
         //fall-through cases...
         mtest = Input.GetMouseButton(0);
         if (trackmo && !textonly) {
-            // bitchvec holds the mouse position from the last GodDamnClick, touch check or
+            // mousepos holds the mouse position from the last checkmouse, touch check or
             // creation, not from this frame.
-            if (mysprite.textureRect.Contains(bitchvec)) {
+            if (mysprite.textureRect.Contains(mousepos)) {
                 setmo();
             }
             else {
@@ -392,7 +392,7 @@ public class uibutton {
             }
             if (mo) {
                 if (!textonly) {
-                    if (mysprite.textureRect.Contains(bitchvec)) {
+                    if (mysprite.textureRect.Contains(mousepos)) {
                         clearmo();
                         // A negative sound index means silent; candosound stops a repeat until
                         // clearmo runs.
@@ -403,9 +403,9 @@ public class uibutton {
                         return true;
                     }
                 }
-                // Text hits use bitchvec2, which only GodDamnClick or the touch overload refresh.
+                // Text hits use textmousepos, which only checkmouse or the touch overload refresh.
                 if (hastext) {
-                    if (mytext.textRect.Contains(bitchvec2)) {
+                    if (mytext.textRect.Contains(textmousepos)) {
                         clearmo();
                         if (uisound > -1 && candosound) {
                             values.mm.playsound(uisound);
@@ -448,11 +448,11 @@ public class uibutton {
         foreach (FTouch mytouch in touch) {
             // A touch that ends releases the button, as a frame with the mouse up does.
             if (mytouch.phase == TouchPhase.Ended) { mreleased = true; }
-            bitchvec = mysprite.GlobalToLocal(mytouch.position);
-            if (hastext) { bitchvec2 = mytext.GlobalToLocal(mytouch.position); }
+            mousepos = mysprite.GlobalToLocal(mytouch.position);
+            if (hastext) { textmousepos = mytext.GlobalToLocal(mytouch.position); }
             // Either the sprite or the label rectangle counts as a hit, so text-only buttons work
             // by touch as well.
-            if (mysprite.textureRect.Contains(bitchvec) || (hastext && mytext.textRect.Contains(bitchvec2))) {
+            if (mysprite.textureRect.Contains(mousepos) || (hastext && mytext.textRect.Contains(textmousepos))) {
                 if (mytouch.phase == TouchPhase.Began ||
                     mytouch.phase == TouchPhase.Moved ||
                     mytouch.phase == TouchPhase.Stationary) {
@@ -560,12 +560,12 @@ public class uibutton {
     }
 
     /// <summary> Animate button toward specified position... </summary>
-    /// <param name="cxx">X position.</param>
-    /// <param name="cyx">Y position.</param>
+    /// <param name="cx">X position.</param>
+    /// <param name="cy">Y position.</param>
     /// <param name="speed">Total speed of movement in virtual iterations.</param>
     /// <param name="actdelay">Animation delay.</param>
     /// <param name="fast">Animate quickly (teleports) </param>  
-    public void settarget(float cxx, float cyx, float speed, int actdelay = 0, bool fast = false) {
+    public void settarget(float cx, float cy, float speed, int actdelay = 0, bool fast = false) {
 
         // Like movesprite, a retarget mid-move first snaps to the old target so the new move
         // starts there.
@@ -581,8 +581,8 @@ public class uibutton {
         }
         quick = fast;
         clearmo();  // make unclickable while moving
-        curcx = cxx;
-        curcy = cyx;
+        curcx = cx;
+        curcy = cy;
         if (hastext) {
             // The label keeps its addtext offset from the sprite at the destination.
             movetargettext.x = curcx + textoffx;
@@ -621,29 +621,29 @@ public class uibutton {
             movedur = 1;
         }
         if (!textonly) {
-            bitchvec = Vector2.Lerp(movestart, movetarget, movedur);
-            mysprite.x = (float)bitchvec.x;
-            mysprite.y = (float)bitchvec.y;
+            mousepos = Vector2.Lerp(movestart, movetarget, movedur);
+            mysprite.x = mousepos.x;
+            mysprite.y = mousepos.y;
         }
 
         // Same for label...
         if (hastext) {
-            bitchvec = Vector2.Lerp(movestarttext, movetargettext, movedur);
-            mytext.x = (float)bitchvec.x;
-            mytext.y = (float)bitchvec.y;
+            mousepos = Vector2.Lerp(movestarttext, movetargettext, movedur);
+            mytext.x = mousepos.x;
+            mytext.y = mousepos.y;
         }
 
         // Other sprites...
         if (morefont.Count > 0) {
-            for (int hbz = 0; hbz < morefont.Count; hbz += 1) {
+            for (int i = 0; i < morefont.Count; i += 1) {
                 // Extra labels follow the sprite position, not the main label, so they lose the
                 // text offset.
-                morefont[hbz].SetPosition(mysprite.GetPosition());
+                morefont[i].SetPosition(mysprite.GetPosition());
             }
         }
         if (moresprites.Count > 0) {
-            for (int jbz = 0; jbz < moresprites.Count; jbz += 1) {
-                moresprites[jbz].SetPosition(mysprite.GetPosition());
+            for (int i = 0; i < moresprites.Count; i += 1) {
+                moresprites[i].SetPosition(mysprite.GetPosition());
             }
         }
         // If movement is complete, flag as such.
@@ -696,13 +696,13 @@ public class uibutton {
         }
         // Extra labels go back to the main label's saved spot and extra sprites to the sprite's.
         if (morefont.Count > 0) {
-            foreach (FLabel velhelle in morefont) {
-                velhelle.SetPosition(textdefaultpos);
+            foreach (FLabel label in morefont) {
+                label.SetPosition(textdefaultpos);
             }
         }
         if (moresprites.Count > 0) {
-            foreach (FSprite velhelle in moresprites) {
-                velhelle.SetPosition(spritedefaultpos);
+            foreach (FSprite sprite in moresprites) {
+                sprite.SetPosition(spritedefaultpos);
             }
         }
     }
@@ -711,22 +711,22 @@ public class uibutton {
     public void SelectFriends() {
         // Needs mytext whenever morefont has entries; AddmoreText makes that so.
         if (morefont.Count > 0) {
-            foreach (FLabel velhelle in morefont) {
-                velhelle.color = mytext.color;
+            foreach (FLabel label in morefont) {
+                label.color = mytext.color;
             }
         }
         if (moresprites.Count > 0) {
-            foreach (FSprite velhelle in moresprites) {
+            foreach (FSprite sprite in moresprites) {
                 // Without stored colors, extra sprites copy the main sprite; with them, they turn
                 // green while hovered or selected and use the first stored color otherwise.
                 if (MoreSPColor.Count == 0) {
-                    velhelle.color = mysprite.color;
+                    sprite.color = mysprite.color;
                 }
                 else if (selected || mo) {
-                    velhelle.color = Color.green; 
+                    sprite.color = Color.green; 
                 }
                 else {
-                    velhelle.color = MoreSPColor[0];
+                    sprite.color = MoreSPColor[0];
                 }
             }
         }
