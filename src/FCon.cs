@@ -114,10 +114,9 @@ public class FCon
         {
             return false;
         }
-        bool didmo = false;
         try
         {
-            return uibnew[bname].checkmouse(ignoreselect, out didmo);
+            return uibnew[bname].checkmouse(ignoreselect, out _);
         }
         catch
         {
@@ -627,16 +626,12 @@ public class FCon
     {
         foreach (movesprite item in move)
         {
-            if (!(item.name == bname))
+            if (item.name != bname)
             {
                 continue;
             }
             // If the element has both a sprite and a text, the text position is the one returned.
-            Vector2 result = new Vector2
-            {
-                x = 0f,
-                y = 0f
-            };
+            Vector2 result = Vector2.zero;
             if (item.hassprite)
             {
                 result.x = item.mysprite.x;
@@ -683,7 +678,7 @@ public class FCon
     {
         foreach (movesprite item in move)
         {
-            if (!(item.name == bname))
+            if (item.name != bname)
             {
                 continue;
             }
@@ -703,7 +698,7 @@ public class FCon
     {
         foreach (movesprite item in move)
         {
-            if (!(item.name == bname))
+            if (item.name != bname)
             {
                 continue;
             }
