@@ -1284,17 +1284,17 @@ public class maingame : MonoBehaviour
 		double globalmult = 1.0;
 		double rewardmult = 1.0;
 		int curlevel = this.S.allupgrades.Find((upgrade xx) => xx.mytype == upgradetype.globaloutput).curlevel;
-		// Global output is additive per level. Level 3 with globablbuffs 0.05 gives a multiplier
+		// Global output is additive per level. Level 3 with globalbuffs 0.05 gives a multiplier
 		// of 1.15, not 1.05³.
 		for (int i = 0; i < curlevel; i++)
 		{
-			globalmult += values.globablbuffs;
+			globalmult += values.globalbuffs;
 		}
-		// Every earned reward adds rewardbuufs to the multiplier, whatever that reward is for.
+		// Every earned reward adds rewardbuffs to the multiplier, whatever that reward is for.
 		int earnedcount = this.S.allreward.FindAll((reward x) => x.isearned).Count;
 		for (int j = 0; j < earnedcount; j++)
 		{
-			rewardmult += values.rewardbuufs;
+			rewardmult += values.rewardbuffs;
 		}
 		for (int k = 0; k < this.S.gameres.Count; k++)
 		{

@@ -37,7 +37,7 @@ public class reward
 			{
 				return "Credits gained by selling off increased " + values.pd(values.selloffbonus) + "%";
 			}
-			return "All production increased by " + values.pd(values.rewardbuufs) + "%";
+			return "All production increased by " + values.pd(values.rewardbuffs) + "%";
 		}
 	}
 

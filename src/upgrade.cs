@@ -70,13 +70,13 @@ public class upgrade
 			{
 				if (curlevel == 0)
 				{
-					return "Each level permanently increases all production by " + values.pd(values.globablbuffs) + "%";
+					return "Each level permanently increases all production by " + values.pd(values.globalbuffs) + "%";
 				}
 				if (curlevel == 1)
 				{
-					return "Permanently increases all production by " + values.pd(values.globablbuffs) + "%";
+					return "Permanently increases all production by " + values.pd(values.globalbuffs) + "%";
 				}
-				return "Permanently increases all production by " + Math.Round(values.globablbuffs * curlevel * 100.0, 0) + "%";
+				return "Permanently increases all production by " + Math.Round(values.globalbuffs * curlevel * 100.0, 0) + "%";
 			}
 			return "error";
 		}

@@ -8,8 +8,8 @@ public static class values {
 	//UPGRADE VARS
 	//buffs and scalar
 	public static double costscale = 1.25;
-	public static double rewardbuufs = .05;
-	public static double globablbuffs = .06;
+	public static double rewardbuffs = .05;
+	public static double globalbuffs = .06;
 	public static double areabuffs = .1;
 	public static double singlebuffs = .15;
 	public static double selloffbonus = .1;
