@@ -550,10 +550,10 @@ public class maingame : MonoBehaviour
 		this.Swaptoarea(allplaces.workshop);
 		// The rivet count is seeded with 22. lasttickadded is then cleared, so the focus and load
 		// replays of Tick(lasttickadded) do not hand out the 22 again.
-		res res = this.S.gameres.Find((res x) => x.mytype == allres.rivet);
-		res.Tick(22.0);
-		res.Tick(0.0);
-		res.lasttickadded = 0.0;
+		res rivet = this.S.gameres.Find((res x) => x.mytype == allres.rivet);
+		rivet.Tick(22.0);
+		rivet.Tick(0.0);
+		rivet.lasttickadded = 0.0;
 		// Outside testmode, all unlock flags start off. LoadText in MainGame then restores them
 		// from the save, so these are the values a new game begins with.
 		if (!this.testmode)
@@ -987,8 +987,8 @@ public class maingame : MonoBehaviour
 								this.resthisarea[j].amount += this.resthisarea[j].tobuy;
 								for (int k = 0; k < this.resthisarea[j].costs.Count; k++)
 								{
-									res res = this.S.gameres.Find((res x) => x.mytype == this.resthisarea[j].costs[k].mres);
-									res.amount -= this.resthisarea[j].costs[k].amount;
+									res costres = this.S.gameres.Find((res x) => x.mytype == this.resthisarea[j].costs[k].mres);
+									costres.amount -= this.resthisarea[j].costs[k].amount;
 								}
 								// UpdateBonus reports a newly reached bonus tier, which triggers
 								// the star popup and the one-time bonus explanation.
@@ -1304,7 +1304,7 @@ public class maingame : MonoBehaviour
 				{
 					for (int l = 0; l < this.S.gameres[k].gives.Count; l++)
 					{
-						res res = this.S.gameres.Find((res z) => z.mytype == this.S.gameres[k].gives[l].mres);
+						res product = this.S.gameres.Find((res z) => z.mytype == this.S.gameres[k].gives[l].mres);
 						double output = this.S.gameres[k].amount;
 						// The per-resource upgrade is looked up with gives[0] and reused for every
 						// entry in gives, so all of a provider's outputs share one upgrade level.
@@ -1318,7 +1318,7 @@ public class maingame : MonoBehaviour
 						{
 							output *= this.S.gameres[k].bonusamount;
 						}
-						res.Tick(output);
+						product.Tick(output);
 					}
 				}
 				// A provider becomes visible once it is owned or once the resource named in
@@ -1392,8 +1392,8 @@ public class maingame : MonoBehaviour
 		{
 			if (!this.resthisarea[i].isshown)
 			{
-				res res = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].recneededtoshow);
-				if (res.amount > this.resthisarea[i].reccounttoshow)
+				res needed = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].recneededtoshow);
+				if (needed.amount > this.resthisarea[i].reccounttoshow)
 				{
 					this.resthisarea[i].isshown = true;
 					this.workshopcon.ShowB("buy" + i);
@@ -1515,8 +1515,8 @@ public class maingame : MonoBehaviour
 		{
 			if (i < this.upgradesthisarea.Count && !this.upgradesthisarea[i].isshown)
 			{
-				res res = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].resreqtosee);
-				if (res.amount > 0.0)
+				res needed = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].resreqtosee);
+				if (needed.amount > 0.0)
 				{
 					this.upgradesthisarea[i].isshown = true;
 					this.upgradecon.ShowB("buy" + i);
@@ -1722,11 +1722,11 @@ public class maingame : MonoBehaviour
 					{
 						if (j < this.upgradesthisarea[i].costs.Count)
 						{
-							res res = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].costs[j].mres);
-							this.upgradecon.SetMoveText("costtx" + i + "_" + j, res.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(res.amount) + ")", false);
-							this.upgradecon.SetMoveText("costt" + i + "_" + j, res.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(res.amount) + ")", false);
-							this.upgradecon.setMpicture("cost" + i + "_" + j, res.graphicname, false);
-							if (res.amount < this.upgradesthisarea[i].costs[j].amount)
+							res costres = this.S.gameres.Find((res z) => z.mytype == this.upgradesthisarea[i].costs[j].mres);
+							this.upgradecon.SetMoveText("costtx" + i + "_" + j, costres.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(costres.amount) + ")", false);
+							this.upgradecon.SetMoveText("costt" + i + "_" + j, costres.GetRealName + " x" + values.pn(this.upgradesthisarea[i].costs[j].amount) + " (" + values.pn(costres.amount) + ")", false);
+							this.upgradecon.setMpicture("cost" + i + "_" + j, costres.graphicname, false);
+							if (costres.amount < this.upgradesthisarea[i].costs[j].amount)
 							{
 								this.upgradecon.setMcolor("costtx" + i + "_" + j, this.lightgray);
 								this.upgradecon.setMcolor("costt" + i + "_" + j, this.lightgray);
@@ -2062,10 +2062,10 @@ public class maingame : MonoBehaviour
 				{
 					if (j < this.resthisarea[i].gives.Count)
 					{
-						res res = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].gives[j].mres);
-						this.workshopcon.SetMoveText("givestx" + i + "_" + j, res.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
-						this.workshopcon.SetMoveText("givest" + i + "_" + j, res.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
-						this.workshopcon.setMpicture("give" + i + "_" + j, res.graphicname, this.resthisarea[i].isshown);
+						res product = this.S.gameres.Find((res z) => z.mytype == this.resthisarea[i].gives[j].mres);
+						this.workshopcon.SetMoveText("givestx" + i + "_" + j, product.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
+						this.workshopcon.SetMoveText("givest" + i + "_" + j, product.GetRealName + " x" + values.pn(this.resthisarea[i].gives[j].amount), this.resthisarea[i].isshown);
+						this.workshopcon.setMpicture("give" + i + "_" + j, product.graphicname, this.resthisarea[i].isshown);
 					}
 					else
 					{
@@ -2528,9 +2528,9 @@ public class maingame : MonoBehaviour
 	}
 	private void openreset()
 	{
-		res res = this.S.gameres.Find((res x) => x.mytype == allres.credits);
-		this.creditcon.SetMoveText("count", values.pn(res.amount), false);
-		this.creditcon.SetMoveText("counto", values.pn(res.amount), false);
+		res credits = this.S.gameres.Find((res x) => x.mytype == allres.credits);
+		this.creditcon.SetMoveText("count", values.pn(credits.amount), false);
+		this.creditcon.SetMoveText("counto", values.pn(credits.amount), false);
 		double rest = this.GetRest(allplaces.workshop);
 		this.creditcon.SetMoveText("wstext", "Sell Off and gain: " + values.pn(rest) + " credits", false);
 		this.creditcon.SetMoveText("wstexto", "Sell Off and gain: " + values.pn(rest) + " credits", false);
@@ -2686,8 +2686,8 @@ public class maingame : MonoBehaviour
 	public void SellArea(allplaces tar)
 	{
 		double rest = this.GetRest(tar);
-		res res = this.S.gameres.Find((res x) => x.mytype == allres.credits);
-		res.amount += rest;
+		res credits = this.S.gameres.Find((res x) => x.mytype == allres.credits);
+		credits.amount += rest;
 		// Every resource and provider tied to the area is zeroed, including totalearned. That
 		// resets GetRest for this area to 0, so the same earnings cannot be sold twice.
 		List<res> resources = this.S.gameres.FindAll((res x) => x.location == tar);
@@ -2719,8 +2719,8 @@ public class maingame : MonoBehaviour
 		// restart production.
 		if (tar == allplaces.workshop)
 		{
-			res = this.S.gameres.Find((res x) => x.mytype == allres.coil);
-			res.amount += 1.0;
+			res coil = this.S.gameres.Find((res x) => x.mytype == allres.coil);
+			coil.amount += 1.0;
 		}
 		this.UpdateResourceCount(false);
 		this.openreset();
@@ -2781,12 +2781,12 @@ public class maingame : MonoBehaviour
 		this.uppercon.SelectBut("areael", false);
 		this.uppercon.SelectBut("areasl", false);
 		this.uppercon.SelectBut("areae", false);
-		res res = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-		this.acreditcon.SetMoveText("count", values.pn(res.amount), false);
-		this.acreditcon.SetMoveText("counto", values.pn(res.amount), false);
+		res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+		this.acreditcon.SetMoveText("count", values.pn(acredits.amount), false);
+		this.acreditcon.SetMoveText("counto", values.pn(acredits.amount), false);
 		for (int i = 0; i < 4; i++)
 		{
-			if (res.amount >= this.advcosts[i])
+			if (acredits.amount >= this.advcosts[i])
 			{
 				this.acreditcon.TurnOnB("buy" + i);
 			}
@@ -2804,11 +2804,11 @@ public class maingame : MonoBehaviour
 	/// </summary>
 	private void useadv(int id)
 	{
-		res res = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-		res.amount -= this.advcosts[id];
-		if (res.amount < 0.0)
+		res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+		acredits.amount -= this.advcosts[id];
+		if (acredits.amount < 0.0)
 		{
-			res.amount = 0.0;
+			acredits.amount = 0.0;
 		}
 		double totalSeconds = this.advskip[id] * 3600;
 		foreach (res current in this.S.gameres)
@@ -3019,8 +3019,8 @@ public class maingame : MonoBehaviour
 	/// </summary>
 	public void AddSuccess()
 	{
-		res res = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-		res.amount += 20.0;
+		res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+		acredits.amount += 20.0;
 		this.openadv();
 		this.popupcon.AddPop("+20", "fonto", this.lessgreen, 25, 200, 120, 0.7f, false, false, false, 0.4f, FLabelAlignment.Left);
 		this.popupcon.AddPop("+20", "font", this.lessgreen, 25, 200, 120, 0.7f, false, false, false, 0.4f, FLabelAlignment.Left);
@@ -3367,8 +3367,8 @@ public class maingame : MonoBehaviour
 					this.popupcon.AddPop("+" + granted, "fonto", this.lessgreen, 25, 200, 120, 0.7f, false, false, false, 0.4f, FLabelAlignment.Left);
 					this.popupcon.AddPop("+" + granted, "font", this.lessgreen, 25, 200, 120, 0.7f, false, false, false, 0.4f, FLabelAlignment.Left);
 					this.popupcon.AddPopImg("acredit", Color.white, -20, 200, 120, 0.2f, false, false, 0.4f);
-					res res = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
-					res.amount += granted;
+					res acredits = this.S.gameres.Find((res x) => x.mytype == allres.acredits);
+					acredits.amount += granted;
 				}
 			}
 		}

@@ -102,10 +102,10 @@ public class res
 		canbuy = true;
 		foreach (resexam cost in costs)
 		{
-			// Assumes every cost resource exists in gameres; a missing one leaves res null and the
+			// Assumes every cost resource exists in gameres; a missing one leaves costres null and the
 			// next line throws.
-			res res = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
-			if (res.amount < cost.amount)
+			res costres = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
+			if (costres.amount < cost.amount)
 			{
 				canbuy = false;
 				break;

@@ -107,9 +107,9 @@ public class upgrade
 	{
 		foreach (resexam cost in costs)
 		{
-			res res = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
-			res.amount -= cost.amount;
-			res.UpdateCount();
+			res costres = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
+			costres.amount -= cost.amount;
+			costres.UpdateCount();
 		}
 	}
 
@@ -147,8 +147,8 @@ public class upgrade
 		canbuy = true;
 		foreach (resexam cost in costs)
 		{
-			res res = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
-			if (res.amount < cost.amount)
+			res costres = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
+			if (costres.amount < cost.amount)
 			{
 				canbuy = false;
 				break;
