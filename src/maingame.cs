@@ -1271,7 +1271,6 @@ public class maingame : MonoBehaviour
 				yield return new WaitForSeconds(1f);
 			}
 		}
-		yield break;
 	}
 	/// <summary>
 	/// Runs once per game second and adds each provider's output to the resources it gives. Output
@@ -1633,7 +1632,6 @@ public class maingame : MonoBehaviour
 				this.SaveGame(true);
 			}
 		}
-		yield break;
 	}
 	/// <summary>
 	/// Saves on quit outside the editor, matching SaveCor.
@@ -2524,7 +2522,6 @@ public class maingame : MonoBehaviour
 		this.infocon.ClearAll();
 		this.infocon.HideAll();
 		this.rewardpopupstarted = false;
-		yield break;
 	}
 	private void openreset()
 	{
@@ -2994,7 +2991,6 @@ public class maingame : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		this.helpcanbeclosed = true;
-		yield break;
 	}
 	private void mobilequit()
 	{

@@ -102,8 +102,8 @@ public class res
 		canbuy = true;
 		foreach (resexam cost in costs)
 		{
-			// Assumes every cost resource exists in gameres; a missing one leaves costres null and the
-			// next line throws.
+			// Assumes every cost resource exists in gameres; a missing one leaves costres null and
+			// the next line throws.
 			res costres = values.mm.S.gameres.Find((res x) => x.mytype == cost.mres);
 			if (costres.amount < cost.amount)
 			{
