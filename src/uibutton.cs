@@ -385,7 +385,7 @@ public class uibutton {
             mreleased = true;
         }
 
-        if (mtest && mreleased && mreleased) {
+        if (mtest && mreleased) {
             mreleased = false;
             if (!enabled && selected && !ignoreselect) {
                 values.mm.playsound(1); return false; //electric bing
