@@ -47,7 +47,7 @@ public class reward
 		{
 			// A required resource gives resource-specific text whatever the requirement type. The
 			// final reward's count is negative only to mark it: the count to reach is its size.
-			if (requiresres != 0)
+			if (requiresres != allres.unassigned)
 			{
 				return "Earn " + values.pn(System.Math.Abs(reqcount)) + " " + values.resrealname(requiresres);
 			}

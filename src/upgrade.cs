@@ -41,7 +41,7 @@ public class upgrade
 		get
 		{
 			// A set affected resource takes priority over the upgrade type when choosing the text.
-			if (affectsresource != 0)
+			if (affectsresource != allres.unassigned)
 			{
 				if (curlevel == 0)
 				{
