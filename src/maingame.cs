@@ -3028,16 +3028,16 @@ public class maingame : MonoBehaviour
 		this.popupcon.AddPop("Ad Failed to load. Try again soon.", "font", this.lessyellow, 25, 0, 90, 0.7f, false, false, false, 0.5f, FLabelAlignment.Left);
 	}
 	/// <summary>
-	/// Unity passes true when the window gains focus and false when it loses it. Despite its name,
-	/// ispaused being false means focus was just lost, so that is when the time is stamped.
+	/// Unity passes true when the window gains focus and false when it loses it; losing it is
+	/// when the time is stamped.
 	/// </summary>
-	private void OnApplicationFocus(bool ispaused)
+	private void OnApplicationFocus(bool hasfocus)
 	{
 		if (!this.canbepaused)
 		{
 			return;
 		}
-		if (!ispaused)
+		if (!hasfocus)
 		{
 			this.pausetime = DateTime.UtcNow;
 			this.pausetimeisfresh = true;
