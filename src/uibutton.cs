@@ -162,8 +162,8 @@ public class uibutton {
     }
 
     /// <summary> Text-only button.. </summary>
-    /// <param name="mo"> Button color.</param>
-    public void settextonly(Color mo) {
+    /// <param name="color"> Button color.</param>
+    public void settextonly(Color color) {
         // Needs addtext called first, since mytext is read here; the parameter is not used and
         // selectco becomes the label color minus 0.15 per channel.
         hastext = true; textonly = true; mysprite.isVisible = false;
@@ -171,9 +171,9 @@ public class uibutton {
     }
 
     /// <summary> Set text-only button mouse-over color. </summary>
-    /// <param name="mo">Button color.</param>
-    public void setselectco(Color mo) {
-        selectco = mo;
+    /// <param name="color">Button color.</param>
+    public void setselectco(Color color) {
+        selectco = color;
     }
 
     /// <summary> Add a text label to this button... </summary>
