@@ -57,14 +57,14 @@ public static class values {
 			// Relies on the default double text using "E+" notation at this size, e.g. 1.23456E+20
 			// gives "1.23e" plus "20", so 1.23e20, and 1E+18 gives 1e18. Up to four characters
 			// before the "E" are kept as they stand and are not rounded.
-			string result1 = source.ToString();
-			int num = result1.IndexOf("+");
-			string result2 = result1.Substring(0,System.Math.Min(4,result1.IndexOf("E")))+"e";
-			result1= result1.Remove(0,num+1);
+			string text = source.ToString();
+			int plus = text.IndexOf("+");
+			string mantissa = text.Substring(0,System.Math.Min(4,text.IndexOf("E")))+"e";
+			text= text.Remove(0,plus+1);
 			// ToInt16 throws if the exponent text is not a valid number, such as when the string
 			// has no plus sign.
-			int pn =System.Convert.ToInt16(result1);
-			return result2+pn.ToString();
+			int exponent =System.Convert.ToInt16(text);
+			return mantissa+exponent.ToString();
 		}
 	}
 	//CALCULATES AS PERCENT
