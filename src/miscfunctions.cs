@@ -14,10 +14,10 @@ public static class miscfunctions {
 		string[] words = text.Split();
 		int i=0;
 		string newline = string.Empty;
-		int test =0;
+		int length =0;
 		foreach(string item in words){
-			test = (newline.Length+words[i].Length);
-			if(test <= maxchar)
+			length = (newline.Length+words[i].Length);
+			if(length <= maxchar)
 			{
 				newline += words[i]+" ";
 			}
@@ -87,13 +87,13 @@ public static class miscfunctions {
 	/// </summary>
 	public static Vector3 RotateV3 (Vector3 center, double angle, float range)
 	{
-		Vector3 test = center;
+		Vector3 result = center;
 		Vector2 v1 = new Vector2(center.x, center.z);
 		Vector2 v2 = new Vector2(center.x, center.z +range);
 		Vector2 final = RotatePoint(v2, v1, angle);
-		test.x = final.x;
-		test.z = final.y;
-		return test;
+		result.x = final.x;
+		result.z = final.y;
+		return result;
 	}
 	/// <summary>
 	/// Shared static scratch fields make these helpers unsafe to call from several threads at once.
@@ -107,10 +107,10 @@ public static class miscfunctions {
 		fakep.y = curpoint.z;
 		fakecenter.x = center.x;
 		fakecenter.y = center.z;
-		afterwords = RotatePoint(fakep, fakecenter, angle);
+		rotated = RotatePoint(fakep, fakecenter, angle);
 		finalp = curpoint;
-		finalp.x = afterwords.x;
-		finalp.z = afterwords.y;
+		finalp.x = rotated.x;
+		finalp.z = rotated.y;
 		return finalp;
 	}
 	public static Vector2 RotatePoint ( Vector2 pointToRotate, Vector2 centerPoint, double angleInDegrees){
@@ -130,8 +130,8 @@ public static class miscfunctions {
 	}
 	private static Vector2 fakep;
 	private static Vector2 fakecenter;
-	private static Vector2 afterwords;
-	private static double rad;
+	private static Vector2 rotated;
+	private static double degrees;
 	private static Vector2 faketarget;
 	private static Vector3 finalp;
 	/// <summary>
@@ -146,8 +146,8 @@ public static class miscfunctions {
 		faketarget.y = target.z;
 		fakecenter.x = source.x;
 		fakecenter.y = source.z;
-		rad = rotate(fakecenter, faketarget) * 57.2957795f;
-		finalp = RotatePoint(fakep, fakecenter, rad+90+offset);
+		degrees = rotate(fakecenter, faketarget) * 57.2957795f;
+		finalp = RotatePoint(fakep, fakecenter, degrees+90+offset);
 		return new Vector3(finalp.x,source.y,finalp.y);
 	}
 	
