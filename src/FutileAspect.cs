@@ -140,9 +140,9 @@ public class FutileAspect : MonoBehaviour
 		instance.fakecon.Add(source);
 	}
 
-	public static void RemoveFcon(FCon source, FContainer source2)
+	public static void RemoveFcon(FCon source, FContainer container)
 	{
-		allcons.Remove(source2);
+		allcons.Remove(container);
 		instance.fakecon.Remove(source);
 	}
 
