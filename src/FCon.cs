@@ -442,10 +442,7 @@ public class FCon
 
     public Vector2 GetBPos(string bname)
     {
-        Vector2 result = default(Vector2);
-        result.x = uibnew[bname].mysprite.x;
-        result.y = uibnew[bname].mysprite.y;
-        return result;
+        return new Vector2(uibnew[bname].mysprite.x, uibnew[bname].mysprite.y);
     }
 
     public void SetButtonRotation(string bname, float degree)
