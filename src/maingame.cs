@@ -1873,8 +1873,8 @@ public class maingame : MonoBehaviour
 			// datestarted must parse with DateTime.Parse. Only whole days are shown, so 1 day and
 			// 14 hours reads 1 days 14 hours.
 			TimeSpan timeSpan = DateTime.UtcNow.Subtract(DateTime.Parse(this.S.datestarted));
-			this.systemcon.SetMoveText("date", "Time since first play: " + timeSpan.Days.ToString() + " days " + timeSpan.Hours.ToString() + " hours " + timeSpan.Minutes.ToString() + " minutes", false);
-			this.systemcon.SetMoveText("dateo", "Time since first play: " + timeSpan.Days.ToString() + " days " + timeSpan.Hours.ToString() + " hours " + timeSpan.Minutes.ToString() + " minutes", false);
+			this.systemcon.SetMoveText("date", "Time since first play: " + timeSpan.Days + " days " + timeSpan.Hours + " hours " + timeSpan.Minutes + " minutes", false);
+			this.systemcon.SetMoveText("dateo", "Time since first play: " + timeSpan.Days + " days " + timeSpan.Hours + " hours " + timeSpan.Minutes + " minutes", false);
 		}
 		else
 		{
